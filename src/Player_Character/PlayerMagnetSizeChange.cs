@@ -1,0 +1,55 @@
+using Assets.script.Shop;
+using UnityEngine;
+
+namespace Assets.script.Player_Character
+{
+    /// <summary>
+    /// 磁石レベル変動時のサイズ変化
+    /// </summary>    
+    public class PlayerMagnetSizeChange : MonoBehaviour
+    {
+        /// <summary>
+        /// 決めてるマグネットレベル
+        /// </summary>
+        private int nowMagnetLv = 0;
+
+        /// <summary>
+        /// 前回反映したマグネットレベル
+        /// </summary>
+        private int oldLv = -1;
+
+        /// <summary>
+        /// 吸い込み範囲
+        /// </summary>
+        BoxCollider insCollider = null;
+
+        void Start()
+        {
+            insCollider = transform.GetComponent<BoxCollider>();
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+            //最新で磁石レベルを反映させてご
+            nowMagnetLv = ItemLv.tblBuffLv[(int)TYPE.MAGNET];
+
+            // Runs only when the buff level changed since the last pass; oldLv starts at -1, so
+            // the first frame always applies the current size.
+            if(oldLv != nowMagnetLv)
+            {
+                Vector3 scl = insCollider.size;
+
+                // Only x and z are widened; y keeps its value. The widening works from the
+                // collider's current size, so each level change compounds on the previous one.
+                scl.x = PasiveBuffAdd.BuffItemGetFildUp(scl.x);
+                scl.z = PasiveBuffAdd.BuffItemGetFildUp(scl.z);
+
+                insCollider.size = scl;
+
+                // Recorded after resizing so the same level is not applied twice.
+                oldLv = nowMagnetLv;
+            }
+        }//Update.e
+    }//Class.e
+}//namespace.e
