@@ -1,0 +1,145 @@
+// Runs the game from a scene on an input file: "FRAME COMMAND ARGS" lines (see README.md).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public class Runner
+    {
+        /// <summary>Frames run when no input file is given.</summary>
+        public const int DEFAULT_FRAMES = 600;
+        private readonly TextWriter twOut;
+        private GameObject objPointed;
+
+        public Runner(TextWriter output) { twOut = output; }
+
+        public int Run(string scene, IEnumerable<string> lines)
+        {
+            if (!Engine.HasScene(scene))
+            {
+                twOut.WriteLine($"unknown scene '{scene}'");
+                return 2;
+            }
+            Engine.SceneLoaded += name => twOut.WriteLine($"[frame {Time.frameCount}] scene {name}");
+            Engine.LoadSceneNow(scene);
+            if (lines == null)
+            {
+                Engine.Step(DEFAULT_FRAMES);
+                Screen();
+                return 0;
+            }
+            var commands = lines.Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#"))
+                .Select(l => l.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)).ToList();
+            foreach (string[] cmd in commands)
+            {
+                int frame = int.Parse(cmd[0], CultureInfo.InvariantCulture);
+                if (frame > Time.frameCount) Engine.Step(frame - Time.frameCount);
+                if (Engine.QuitRequested) break;
+                if (!Apply(cmd[1], cmd.Skip(2).ToArray())) break;
+            }
+            return 0;
+        }
+
+        /// <summary>Applies one command; false ends the run.</summary>
+        public bool Apply(string command, string[] args)
+        {
+            float F(int i) => float.Parse(args[i], CultureInfo.InvariantCulture);
+            switch (command)
+            {
+                case "axis": Input.SetAxis(args[0], F(1)); break;
+                case "press": Input.SetButton(args[0], true); break;
+                case "release": Input.SetButton(args[0], false); break;
+                case "keydown": Input.SetKey(Enum.Parse<KeyCode>(args[0]), true); break;
+                case "keyup": Input.SetKey(Enum.Parse<KeyCode>(args[0]), false); break;
+                case "mouse": Input.mousePosition = new Vector3(F(0), F(1), 0f); break;
+                case "mousedown": Input.SetMouseButton(int.Parse(args[0]), true); break;
+                case "mouseup": Input.SetMouseButton(int.Parse(args[0]), false); break;
+                case "point": Point(Named(args[0])); break;
+                case "click": Click(Named(args[0]), args.Length > 1 && args[1] == "right"); break;
+                case "screen": Screen(); break;
+                case "quit": return false;
+                default: twOut.WriteLine($"unknown command '{command}'"); break;
+            }
+            return true;
+        }
+
+        private GameObject Named(string name)
+        {
+            GameObject obj = GameObject.Find(name);
+            if (obj == null) twOut.WriteLine($"no active object '{name}'");
+            return obj;
+        }
+
+        /// <summary>The EventSystem's part: the pointer leaves what it was on and enters the object.</summary>
+        private void Point(GameObject obj)
+        {
+            if (objPointed == obj) return;
+            if (objPointed) StandInPointer.Send(objPointed, EventTriggerType.PointerExit, new PointerEventData());
+            objPointed = obj;
+            if (obj) StandInPointer.Send(obj, EventTriggerType.PointerEnter, new PointerEventData());
+        }
+
+        /// <summary>Points at the object and clicks it; the mouse button is down for the frame that follows.</summary>
+        private void Click(GameObject obj, bool isRight)
+        {
+            Point(obj);
+            if (!obj) return;
+            int button = isRight ? 1 : 0;
+            var data = new PointerEventData { button = isRight ? PointerEventData.InputButton.Right : PointerEventData.InputButton.Left };
+            Input.SetMouseButton(button, true);
+            Engine.Step(1);
+            StandInPointer.Send(obj, EventTriggerType.PointerDown, data);
+            StandInPointer.Send(obj, EventTriggerType.PointerClick, data);
+            StandInPointer.Send(obj, EventTriggerType.PointerUp, data);
+            Input.SetMouseButton(button, false);
+        }
+
+        /// <summary>Prints what a player would see and hear.</summary>
+        public void Screen()
+        {
+            twOut.WriteLine($"--- screen at frame {Time.frameCount} ({string.Join(", ", Engine.LoadedScenes)})");
+            foreach (string line in ScreenLines()) twOut.WriteLine(line);
+        }
+
+        public static List<string> ScreenLines()
+        {
+            var lines = new List<string>();
+            foreach (GameObject obj in Engine.AllObjects().Where(o => o.activeInHierarchy))
+            {
+                string path = Path(obj.transform);
+                foreach (Component com in obj.GetComponents<Component>())
+                {
+                    string shown = Shown(com);
+                    if (shown != null) lines.Add($"{path}: {shown}");
+                }
+            }
+            return lines;
+        }
+
+        private static string Path(Transform tran) => tran.parent == null ? tran.name : Path(tran.parent) + "/" + tran.name;
+
+        private static string Shown(Component com)
+        {
+            Vector3 p = com.transform.position;
+            string at = string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", p.x, p.y, p.z);
+            switch (com)
+            {
+                case Text t when t.enabled: return $"text \"{t.text}\"";
+                case Image i when i.enabled && i.color.a > 0f: return $"image {(i.sprite ? i.sprite.name : "(none)")}" + (i.fillAmount < 1f ? $" fill {i.fillAmount:0.##}" : "");
+                case Slider s when s.enabled: return $"slider {s.value:0.##}";
+                case Toggle g when g.enabled: return $"toggle {(g.isOn ? "on" : "off")}";
+                case InputField f when f.enabled: return $"input \"{f.text}\"";
+                case SpriteRenderer r when r.enabled: return $"sprite {(r.sprite ? r.sprite.name : "(none)")} at {at}";
+                case LineRenderer l when l.enabled && l.positionCount > 0: return $"line of {l.positionCount} points around {at}";
+                case AudioSource a when a.isPlaying: return $"sound {(a.clip ? a.clip.name : "(none)")} volume {a.volume:0.##} time {a.time:0.##}";
+            }
+            return null;
+        }
+    }
+}
