@@ -149,6 +149,55 @@ namespace Assets.script
         public const int WEPON_EQIP_MAX = 6;                                //ウェポン装備の数
         public const int BUFF_EQIP_MAX = 6;                                 //バフ装備の数
 
+        /// <summary>
+        /// フェードアウト後に待つフレーム数
+        /// </summary>
+        public const int UI_FADE_OUT_TIME = 60;
+
+        /// <summary>
+        /// フレーム数の定義（アニメーション・演出の待ち時間）
+        /// </summary>
+        public enum TIME
+        {
+            ANIME_START = 0,                        //アニメーションカウンタの初期値
+            MOVE_CHANGE_NOW = 8,                    //移動スプライト１コマのフレーム数
+            WAIT_CHANGE_NOW = 12,                   //待機スプライト１コマのフレーム数
+            DEFAUTED_END = 120,                     //倒れてから蘇生・ゲームオーバーまで
+            PLAYER_DEFATEd_EFFCT_TIME = 30,         //倒れた時の赤色表示
+            PLAYER_IMOTAL_TIME_EFFECT_TIME = 10,    //被弾時の赤色表示
+            PLAYER_IMOTAL_TIME_WAIT_TIME = 40,      //被弾後の半透明無敵
+            PLAYER_IMOTAL_TIME_POST = 10,           //被弾後の無敵の残り
+            PLAYER_REVIVE_WAIT_TIME = 120,          //蘇生後の半透明無敵
+            PLAYER_REVIVE_END_TIME = 60,            //蘇生後の無敵の残り
+            BARIA_EXIST_1 = 150,                    //バリアの存在時間（レベル別）
+            BARIA_EXIST_2 = 180,
+            BARIA_EXIST_4 = 210,
+            BARIA_EXIST_5 = 240,
+            BARIA_EXIST_6 = 270,
+            BARIA_EXIST_7 = 300,
+            BARIA_DELAY_3 = 540,                    //バリアの再生成待ち（レベル別）
+            BARIA_DELAY_8 = 420,
+        }
+
+        /// <summary>
+        /// スプライトのアルファ値
+        /// </summary>
+        public static class ALPHA
+        {
+            public const float GHOST = 0.5f;        //無敵中の半透明
+            public const float TANGIBLE = 1f;       //通常
+        }
+
+        /// <summary>
+        /// 向き矢印の固定の傾き（地面に寝かせる）
+        /// </summary>
+        public enum PLAYER_ROT { X = 90, Y = 0 }
+
+        /// <summary>
+        /// 最大HPアップバフの初期加算値と１レベルごとの加算値
+        /// </summary>
+        public enum HP_ADD_INFO { INIT = 20, RATE = 10 }
+
         public const int INIT_WIPS_DURATION_TIME = 360;
         public const float INIT_ROT_SPEED = 200f;
         public const int LVUP_ADD_EXP = 100;
@@ -221,11 +270,11 @@ namespace Assets.script
         }
         /// <summary>
         /// Checks buff slots the same way as isWeponAllMax, but returns false at once while
-        /// ItemLv.tblBuffLv[0] is 0. The flag starts false, so no loop path can make it true.
+        /// ItemLv.tblBuffLv[0] is 0.
         /// </summary>
         public static bool isBuffAllMax()
         {
-            bool bolMaxFlg = false;
+            bool bolMaxFlg = ItemLv.tblBuffLv[0] != 0;
             if (ItemLv.tblBuffLv[0] != 0)
             {
                 for (int intCnt = 0; intCnt < equipBuff.Length; intCnt++)

@@ -130,6 +130,19 @@ namespace Assets.script
         /// </summary>
         public enum ITEM_ATTRI {WEPON, BUFF, MAX};
         /// <summary>
+        /// レベルアップ選択肢のID（NON：選択肢なし、COIN以上：コインの選択肢）
+        /// </summary>
+        public enum ITEM_ID { NON = Common.NO_EQUIP_ID, COIN = 100, COIN_NORMAL = 100, COIN_MANY = 200 };
+        /// <summary>
+        /// ショップアイテムのID（ShopCommon.ShopDetail と ShopDatabase の添え字）
+        /// </summary>
+        public enum SHOP_ITEM_ID
+        {
+            HP, ATTACK, DEFFENCE, LUCK, MOVE_SPEED, COIN, EXP, AMYURET_EFFECTIVE, MAGNET, SHOT_SPEED,
+            DELAY, AMYURET_DELAY, SAMON_DELAY, REGENE, ADD_RECOVERY, COSTUME,
+            RESERVE_16, RESERVE_17, RESERVE_18, RESERVE_19, MAX
+        };
+        /// <summary>
         /// Fixed table sizes: 15 buffs, 12 weapons and 20 shop items. Entries stay null until
         /// LoadDatabase fills them. Item ids index these tables directly, so an id must be below
         /// the table size.

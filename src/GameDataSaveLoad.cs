@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.IO;
-using ES3Types;
 using Assets.script.SubWeponInfo;
 using Assets.script.Shop;
 using Assets.script.Option;
-using Assets.script.Amulet;
 
 namespace Assets.script
 {

@@ -126,6 +126,11 @@ namespace Assets.script
         }
 
         /// <summary>
+        /// レベルの区切り（MAX：効果が出るレベル）
+        /// </summary>
+        public enum MIN_LV { NONE = 0, MAX = 1 }
+
+        /// <summary>
         /// 武器のID
         /// </summary>
         public enum WEPON_ID

@@ -162,7 +162,7 @@ namespace Assets.script
         {
             //プレイヤーの周りの生成機に対して行う処理
             //プレイヤーの進行方向にいる生成機のみ呼び出すようにする
-            if (Common.gPlayerMoveHorizontal != Common.DIRECTION.STOP || Common.gPlayerMoveVertical != Common.DIRECTION.STOP)
+            if (Common.gPlayerMoveHorizontal != Common.DIRECTION.NONE || Common.gPlayerMoveVertical != Common.DIRECTION.NONE)
             {
 
                 //走行方向の制限を与えるための処理

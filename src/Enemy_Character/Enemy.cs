@@ -382,6 +382,18 @@ namespace Assets.script.Enemy_Character
         }
         #endregion
 
+        #region プロパティ
+        /// <summary>
+        /// 生成時にキャラクターIDを設定する
+        /// </summary>
+        public Common.CHARACTER_ID setCharId { set => enmCharId = value; }
+        /// <summary>
+        /// 接触時の攻撃力
+        /// </summary>
+        public int GetAttackPoint { get => intAttackPoint; }
+        #endregion
+
+
         /// <summary>
         /// ダメージ処理
         /// </summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.script.Shop;
-using Assets.script.Passive;
 using Assets.script.Audio;
 
 namespace Assets.script.Item_Character

@@ -1,4 +1,3 @@
-using Assets.script.Passive;
 
 namespace Assets.script.Item_Character
 {

@@ -34,7 +34,7 @@ namespace Assets.script.Option
 
             switch (enmRetType)
             {
-                case UI_OptionParent.RETURN_TYPE.MSG_SPEED_UP:
+                case UI_OptionParent.RETURN_TYPE.BIG_WINDOW:
                     tglBtn.isOn = Common.BigMsgMode;
                     break;
 
@@ -69,7 +69,7 @@ namespace Assets.script.Option
             switch (enmRetType)
             {
                 //テキスト更新速度系統.
-                case UI_OptionParent.RETURN_TYPE.MSG_SPEED_UP:
+                case UI_OptionParent.RETURN_TYPE.BIG_WINDOW:
                     Common.BigMsgMode = tglBtn.isOn;
                     GameDataSaveLoad.MsgBigModeSave();
                     break;

@@ -423,7 +423,7 @@ namespace Assets.script.Player_Character {
         void MoveSpeedLvChange() {
             // Speed is only recomputed when the movement-speed level changes. Since oldMoveLv
             // starts at 0, a level of 0 never triggers a recompute.
-            int intLv = ItemLv.tblBuffLv[(int)ItemLv.PASIVE_ID.MOVEMENT_SPEED];
+            int intLv = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.PLAYER_SPEED_UP];
             
             if (oldMoveLv != intLv) {
                 fMoveSpeed = PasiveBuffAdd.BuffPlayerSpeedUp(fStartMoveSpeed);
@@ -759,7 +759,7 @@ namespace Assets.script.Player_Character {
 
             // A bought dress replaces the inspector costume. CostumeChange can still switch to AB
             // later.
-            if (ShopCommon.ShopDetail[(int)ShopCommon.SHOP_CUSTOM.DRESS] == (int)ShopCommon.SHOP_CUSTOM_DRESS.ON) {
+            if (ShopCommon.ShopDetail[(int)Database.SHOP_ITEM_ID.COSTUME] == 1) {
                 enmClothPaten = CLOTH_PATERN.DRESS;
             }
             insRigBody = GetComponent<Rigidbody>();
@@ -845,8 +845,8 @@ namespace Assets.script.Player_Character {
         /// the shop HP bonus. NowHp is not changed.
         /// </summary>
         public void AddMaxHpChk() {
-            if (ItemLv.tblBuffLv[(int)ItemLv.PASIVE_ID.HP_PT] >= (int)ItemLv.MIN_LV.MAX) {
-                MaxHp =intStartMaxHp+ (int)Common.HP_ADD_INFO.INIT + (int)Common.HP_ADD_INFO.RATE * ItemLv.tblBuffLv[(int)ItemLv.PASIVE_ID.HP_PT] - 1;
+            if (ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.PLAYER_LIFE_UP] >= (int)ItemLv.MIN_LV.MAX) {
+                MaxHp =intStartMaxHp+ (int)Common.HP_ADD_INFO.INIT + (int)Common.HP_ADD_INFO.RATE * ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.PLAYER_LIFE_UP] - 1;
                 MaxHp += ShopCommon.ShopBuff_HP;
             }
         }

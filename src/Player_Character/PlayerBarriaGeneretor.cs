@@ -85,7 +85,7 @@ namespace Assets.script.Player_Character {
         protected override void UpdateProc() {
             // The level is read before base.UpdateProc, which is expected to apply the level
             // settings, so those settings see the current value.
-            intNowLv = ItemLv.tblBuffLv[(int)Common.ATTACK_AUTO.BARRIA];
+            intNowLv = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.IMOTAL_ITEM];
 
             base.UpdateProc();
         }

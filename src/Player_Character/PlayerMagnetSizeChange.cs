@@ -32,7 +32,7 @@ namespace Assets.script.Player_Character
         void Update()
         {
             //最新で磁石レベルを反映させてご
-            nowMagnetLv = ItemLv.tblBuffLv[(int)TYPE.MAGNET];
+            nowMagnetLv = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.MAGNET_ADD];
 
             // Runs only when the buff level changed since the last pass; oldLv starts at -1, so
             // the first frame always applies the current size.

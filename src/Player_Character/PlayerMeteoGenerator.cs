@@ -190,7 +190,7 @@ namespace Assets.script.Player_Character
             GameObject retWeapon = null;
 
             // The shot count is the level's count plus the PREC_UP buff level, read on every pass.
-            for (int intCnt = 0; intCnt < intShootMax + ItemLv.tblBuffLv[(int)TYPE.PREC_UP]; intCnt++)
+            for (int intCnt = 0; intCnt < intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD]; intCnt++)
             {
                 retWeapon = insAttackCreater.MeteoWeponTransfar();
 
@@ -212,7 +212,7 @@ namespace Assets.script.Player_Character
         {
             // The level is read before the base update so base logic sees the current weapon
             // level.
-            intNowLv = ItemLv.tblWeponLv[(int)Const.TYPE_WEPON.METEO];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.METEO];
 
             base.UpdateProc();
 

@@ -54,7 +54,7 @@ namespace Assets.script.Player_Character
         {          
             // Computed once per volley, so a buff change only takes effect on the next volley.
             int intMaxMake = 
-                intShootMax + ItemLv.tblBuffLv[(int)TYPE.PREC_UP];
+                intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
 
             //共通.
             GameObject objBuret;
@@ -144,7 +144,7 @@ namespace Assets.script.Player_Character
         {
             base.UpdateProc();
             //レベル更新
-            intNowLv = ItemLv.tblWeponLv[(int)Const.TYPE_WEPON.XLaser];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.BURET];
 
         }//Void.e
 

@@ -166,7 +166,7 @@ namespace Assets.script.Player_Character
         protected override IEnumerator LoopInstance()
         {
             GameObject objBurret;
-            int intMaxMake = intShootMax + ItemLv.tblBuffLv[(int)TYPE.PREC_UP];
+            int intMaxMake = intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
 
             // The index must stay within 0..4. With shot count 1 and no buff this gives
             // retTable[1] = 2 directions.
@@ -209,7 +209,7 @@ namespace Assets.script.Player_Character
         protected override void UpdateProc()
         {
             //レベル更新
-            intNowLv = ItemLv.tblWeponLv[(int)Const.TYPE_WEPON.MAP];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.OCTOR];
 
             base.UpdateProc();
         }//Void.e

@@ -149,7 +149,7 @@ namespace Assets.script.Player_Character
         protected override IEnumerator LoopInstance()
         {
             //生成数.
-            int intWrShootCnt = intShootMax + ItemLv.tblBuffLv[(int)TYPE.PREC_UP];
+            int intWrShootCnt = intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
 
             Debug.Log("反射弾>" + intWrShootCnt.ToString());
 
@@ -189,7 +189,7 @@ namespace Assets.script.Player_Character
         protected override void UpdateProc()
         {
             //レベル更新
-            intNowLv = ItemLv.tblWeponLv[(int)Const.TYPE_WEPON.REFLECT];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.REFLECT];
 
             base.UpdateProc();
         }//Void.e

@@ -81,14 +81,14 @@ namespace Assets.script.Player_Character
         // Update is called once per frame
         void Update()
         {
-            int nowLv = ItemLv.tblBuffLv[(int)TYPE.REGENE];
+            int nowLv = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.LIFE_RECOERY];
 
             if(intOldLv != nowLv)
             {
                 // With buff level 3 and no shop bonus: 0.2 * 3 = 0.6 per cycle.
                 fRegenePoint = 
                     REGENE_ADD_POINT *
-                    ItemLv.tblBuffLv[(int)TYPE.REGENE]
+                    ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.LIFE_RECOERY]
                      +  ShopCommon.ShopBuff_Regene;
 
                 intOldLv = nowLv;

@@ -176,7 +176,7 @@ namespace Assets.script.Player_Character
         protected override IEnumerator LoopInstance()
         {
             int intMaxMake = 
-                intShootMax + ItemLv.tblBuffLv[(int)TYPE.PREC_UP];
+                intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
 
             GameObject objBuret;
 
@@ -229,7 +229,7 @@ namespace Assets.script.Player_Character
         protected override void UpdateProc()
         {
             //レベル更新
-            intNowLv = ItemLv.tblWeponLv[(int)Const.TYPE_WEPON.EX];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.WIPS];
 
             base.UpdateProc();
 
@@ -257,7 +257,7 @@ namespace Assets.script.Player_Character
         {
             //保存されている生成数に
             //アイテム増加分足す
-            int nowAttackCnt = intShootMax + ItemLv.tblBuffLv[(int)TYPE.PREC_UP];
+            int nowAttackCnt = intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
 
             //テーブル更新.
             if (intOldShootMax != nowAttackCnt)

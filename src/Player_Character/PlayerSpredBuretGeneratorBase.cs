@@ -1,5 +1,4 @@
 using Assets.script.character_base;
-using Assets.script.Enemy.EnemyAttackObj;
 using UnityEngine;
 
 namespace Assets.script.Player_Character

@@ -142,7 +142,7 @@ namespace Assets.script.Player_Character
         /// <returns></returns>
         protected override IEnumerator LoopInstance()
         {
-            int intNowMakeCnt = intShootMax + ItemLv.tblBuffLv[(int)TYPE.PREC_UP];
+            int intNowMakeCnt = intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
 
             for (int intCnt = 0; intCnt < intNowMakeCnt; intCnt++)
             {
@@ -178,7 +178,7 @@ namespace Assets.script.Player_Character
         protected override void UpdateProc()
         {
             //レベル更新
-            intNowLv = ItemLv.tblWeponLv[(int)Const.TYPE_WEPON.BROB];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.THANDER];
 
             base.UpdateProc();
         }//Void.e

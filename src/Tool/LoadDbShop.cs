@@ -1,4 +1,4 @@
-using static Common;
+using static Assets.script.Common;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using Assets.script.Enemy;
 using Assets.script.Player_Character;
 using System.Collections;
 using System.Collections.Generic;

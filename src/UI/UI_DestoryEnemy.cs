@@ -1,4 +1,3 @@
-using Assets.script.Enemy;
 using UnityEngine;
 using UnityEngine.UI;
 

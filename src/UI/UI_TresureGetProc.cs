@@ -1,10 +1,9 @@
 using Assets.script.Audio;
-using static Common;
+using static Assets.script.Common;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using Assets.script.Input_Control;
 using Assets.script.Shop;

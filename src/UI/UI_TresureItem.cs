@@ -1,4 +1,4 @@
-using static Common;
+using static Assets.script.Common;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using Assets.script.Aiming;
 using Assets.script.Enemy_Character;
-using Assets.script.UI.Match3;
 using Assets.script.UI_InterMission;
 using UnityEngine;
 

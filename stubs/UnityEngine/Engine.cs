@@ -449,6 +449,8 @@ namespace UnityEngine
     public static class Application
     {
         public static int targetFrameRate = -1;
+        /// <summary>Where read-only data files ship (settable in the stand-in).</summary>
+        public static string streamingAssetsPath = System.IO.Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static bool isPlaying => true;
         public static void Quit() => Engine.QuitRequested = true;
     }

@@ -1,0 +1,81 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Assets.script.Tool
+{
+    /// <summary>
+    /// Save side of the shop editor page: it reads the page's fields back into the row that
+    /// LoadDbShop shows and writes the shop table to the database file.
+    /// </summary>
+    public class SaveDbShop : MonoBehaviour
+    {
+        #region 変数
+        /// <summary>ロードDb: 表示中のインデックスを持つ</summary>
+        [SerializeField, Tooltip("ロードDb")]
+        private LoadDbShop insLoadDbShop;
+
+        /// <summary>アイテム名</summary>
+        [SerializeField, Tooltip("アイテム名")]
+        private InputField insFieldName;
+        /// <summary>アイテムアイコン名</summary>
+        [SerializeField, Tooltip("アイテムアイコン名")]
+        private InputField insFieldIcon;
+
+        /// <summary>LVコメント</summary>
+        [SerializeField, Tooltip("LVコメント")]
+        private InputField[] insLvComment = new InputField[5];
+        /// <summary>価格</summary>
+        [SerializeField, Tooltip("価格")]
+        private InputField[] insLvPrice = new InputField[5];
+        /// <summary>加算値</summary>
+        [SerializeField, Tooltip("加算値")]
+        private InputField[] insLvPoint = new InputField[5];
+        /// <summary>レベル上限</summary>
+        [SerializeField, Tooltip("レベル上限")]
+        private InputField insLvLimit;
+        #endregion
+
+        /// <summary>
+        /// Writes the fields into the current shop row and saves the shop table. A price, point or
+        /// level limit that is not a number keeps the old value; the limit is held to 0..5.
+        /// </summary>
+        public void SaveStart()
+        {
+            DatabaseShopItem[] tblWrk = Database.ShopDatabase;
+            int intIndex = insLoadDbShop.Index;
+            if (tblWrk == null || intIndex < 0 || intIndex >= tblWrk.Length)
+            {
+                return;
+            }
+            if (tblWrk[intIndex] == null)
+            {
+                tblWrk[intIndex] = DatabaseShopItem.DefaultSet();
+                tblWrk[intIndex].Id = intIndex;
+            }
+
+            DatabaseShopItem insItem = tblWrk[intIndex];
+            insItem.ItemName = insFieldName.text;
+            insItem.IconName = insFieldIcon.text;
+            for (int intIx = 0; intIx < insLvComment.Length && intIx < insItem.Tips.Length; intIx++)
+            {
+                insItem.Tips[intIx] = insLvComment[intIx].text;
+                int intValue;
+                if (int.TryParse(insLvPrice[intIx].text, out intValue))
+                {
+                    insItem.Price[intIx] = intValue;
+                }
+                if (int.TryParse(insLvPoint[intIx].text, out intValue))
+                {
+                    insItem.Point[intIx] = intValue;
+                }
+            }
+            int intLimit;
+            if (int.TryParse(insLvLimit.text, out intLimit))
+            {
+                insItem.LvLimit = Mathf.Clamp(intLimit, 0, insItem.Tips.Length);
+            }
+
+            SaveLoadDatabase.SaveDatabaseShop(tblWrk);
+        }
+    }
+}
