@@ -9,6 +9,8 @@ namespace Assets.script.UI
     public class UI_Exp : MonoBehaviour
     {
         private Slider mySlider;	/// <summary>  メインスライダー</summary>
+        [SerializeField, Tooltip("レベルアップ画面")]
+        private GameObject objLvUp = null;
 
         //----------------------
         // 初期化
@@ -24,6 +26,14 @@ namespace Assets.script.UI
         //----------------------
         void Update()
         {
+            // 次のレベルの経験値に届いたら、余りを持ち越してレベルアップ画面を開く
+            if (Common.g_GameState == Common.GAME_STATE.GO && Common.Lv < Common.MAX_LV && Common.Exp >= Common.NextExp)
+            {
+                Common.Exp -= Common.NextExp;
+                Common.Lv++;
+                Common.NextExp += Common.LVUP_ADD_EXP;
+                objLvUp.SetActive(true);
+            }
             // 現在の経験値 / 次回分の経験値で減少分計算
             mySlider.value = (float)Common.Exp / (float)Common.NextExp;
         }
