@@ -62,6 +62,8 @@ namespace Host
                 case "mouseup": Input.SetMouseButton(int.Parse(args[0]), false); break;
                 case "point": Point(Named(args[0])); break;
                 case "click": Click(Named(args[0]), args.Length > 1 && args[1] == "right"); break;
+                case "type": TypeInto(Named(args[0]), string.Join(" ", args.Skip(1))); break;
+                case "event": Event(args); break;
                 case "screen": Screen(); break;
                 case "quit": return false;
                 default: twOut.WriteLine($"unknown command '{command}'"); break;
@@ -98,6 +100,24 @@ namespace Host
             StandInPointer.Send(obj, EventTriggerType.PointerClick, data);
             StandInPointer.Send(obj, EventTriggerType.PointerUp, data);
             Input.SetMouseButton(button, false);
+        }
+
+        /// <summary>Types into the object's input field: its text changes, then the editing ends.</summary>
+        private static void TypeInto(GameObject obj, string text)
+        {
+            if (!obj) return;
+            InputField field = obj.GetComponent<InputField>();
+            field.text = text;
+            field.onEndEdit.Invoke(text);
+        }
+
+        /// <summary>An animation event: NAME (the most words that name an active object) METHOD [ARG].</summary>
+        private void Event(string[] args)
+        {
+            int n = args.Length - 1;
+            while (n > 1 && GameObject.Find(string.Join(" ", args.Take(n))) == null) n--;
+            GameObject obj = Named(string.Join(" ", args.Take(n)));
+            if (obj) StandInAnimation.FireEvent(obj, args[n], args.Length > n + 1 ? args[n + 1] : null);
         }
 
         /// <summary>Prints what a player would see and hear.</summary>
@@ -137,7 +157,7 @@ namespace Host
                 case InputField f when f.enabled: return $"input \"{f.text}\"";
                 case SpriteRenderer r when r.enabled: return $"sprite {(r.sprite ? r.sprite.name : "(none)")} at {at}";
                 case LineRenderer l when l.enabled && l.positionCount > 0: return $"line of {l.positionCount} points around {at}";
-                case AudioSource a when a.isPlaying: return $"sound {(a.clip ? a.clip.name : "(none)")} volume {a.volume:0.##} time {a.time:0.##}";
+                case AudioSource a when a.isPlaying && !a.mute: return $"sound {(a.clip ? a.clip.name : a.StandInLastOneShot)} volume {a.volume:0.##} time {a.time:0.##}";
             }
             return null;
         }

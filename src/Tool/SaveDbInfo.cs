@@ -35,46 +35,27 @@ namespace Assets.script.Tool
 
         /// <summary>
         /// Writes the fields into the current row of the table and saves the table. A level limit
-        /// that is not a number keeps the old one; it is held to 0..number of comments.
+        /// that is not a number keeps the old one.
         /// </summary>
         public void SaveStart()
         {
-            DatabaseItem[] tblWrk;
-            if (enmAttri == Database.ITEM_ATTRI.WEPON)
-            {
-                tblWrk = Database.WeponDatabase;
-            }
-            else if (enmAttri == Database.ITEM_ATTRI.BUFF)
+            DatabaseItem[] tblWrk = Database.WeponDatabase;
+            if (enmAttri == Database.ITEM_ATTRI.BUFF)
             {
                 tblWrk = Database.BuffDatabase;
             }
-            else
-            {
-                return;
-            }
 
-            int intIndex = insLoadDbInfo.Index;
-            if (tblWrk == null || intIndex < 0 || intIndex >= tblWrk.Length)
-            {
-                return;
-            }
-            if (tblWrk[intIndex] == null)
-            {
-                tblWrk[intIndex] = DatabaseItem.DefaultSet();
-                tblWrk[intIndex].Id = intIndex;
-            }
-
-            DatabaseItem insItem = tblWrk[intIndex];
+            DatabaseItem insItem = tblWrk[insLoadDbInfo.Index];
             insItem.ItemName = insFieldName.text;
             insItem.IconName = insFieldIcon.text;
-            for (int intIx = 0; intIx < insLvComment.Length && intIx < insItem.CommentLv.Length; intIx++)
+            for (int intIx = 0; intIx < insLvComment.Length; intIx++)
             {
                 insItem.CommentLv[intIx] = insLvComment[intIx].text;
             }
             int intLimit;
             if (int.TryParse(insLvLimit.text, out intLimit))
             {
-                insItem.LvLimit = Mathf.Clamp(intLimit, 0, insItem.CommentLv.Length);
+                insItem.LvLimit = intLimit;
             }
 
             SaveLoadDatabase.SaveDatabaseInfo(enmAttri, tblWrk);

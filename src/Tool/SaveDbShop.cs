@@ -37,26 +37,15 @@ namespace Assets.script.Tool
 
         /// <summary>
         /// Writes the fields into the current shop row and saves the shop table. A price, point or
-        /// level limit that is not a number keeps the old value; the limit is held to 0..5.
+        /// level limit that is not a number keeps the old value.
         /// </summary>
         public void SaveStart()
         {
             DatabaseShopItem[] tblWrk = Database.ShopDatabase;
-            int intIndex = insLoadDbShop.Index;
-            if (tblWrk == null || intIndex < 0 || intIndex >= tblWrk.Length)
-            {
-                return;
-            }
-            if (tblWrk[intIndex] == null)
-            {
-                tblWrk[intIndex] = DatabaseShopItem.DefaultSet();
-                tblWrk[intIndex].Id = intIndex;
-            }
-
-            DatabaseShopItem insItem = tblWrk[intIndex];
+            DatabaseShopItem insItem = tblWrk[insLoadDbShop.Index];
             insItem.ItemName = insFieldName.text;
             insItem.IconName = insFieldIcon.text;
-            for (int intIx = 0; intIx < insLvComment.Length && intIx < insItem.Tips.Length; intIx++)
+            for (int intIx = 0; intIx < insLvComment.Length; intIx++)
             {
                 insItem.Tips[intIx] = insLvComment[intIx].text;
                 int intValue;
@@ -72,7 +61,7 @@ namespace Assets.script.Tool
             int intLimit;
             if (int.TryParse(insLvLimit.text, out intLimit))
             {
-                insItem.LvLimit = Mathf.Clamp(intLimit, 0, insItem.Tips.Length);
+                insItem.LvLimit = intLimit;
             }
 
             SaveLoadDatabase.SaveDatabaseShop(tblWrk);

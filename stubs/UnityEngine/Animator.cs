@@ -1,5 +1,9 @@
 // Stand-in for the Unity engine's Animator, written for this project from what src/ calls; it is not the
 // engine's code. Nothing is animated: parameters are stored, and the current state is a one-second clip.
+using System;
+using System.Globalization;
+using System.Reflection;
+
 namespace UnityEngine
 {
     /// <summary>What GetCurrentAnimatorStateInfo returns: how far the current state has played (1 = once).</summary>
@@ -49,6 +53,27 @@ namespace UnityEngine
         {
             bool isFresh = intLastFrame >= Time.frameCount - 1;
             return new AnimatorStateInfo { fNormalizedTime = isFresh ? fStateTime / STATE_LENGTH : 0f };
+        }
+    }
+
+    /// <summary>The stand-in's own (not an engine API): animation events, which the host fires.</summary>
+    public static class StandInAnimation
+    {
+        /// <summary>
+        /// An animation event fires on the object: as the engine does, it calls the method of that name on
+        /// the object's scripts. A text argument is read as the parameter the method takes (a number, an enum
+        /// value's name, or an asset's path).
+        /// </summary>
+        public static void FireEvent(GameObject obj, string method, object arg = null)
+        {
+            foreach (MonoBehaviour m in obj.GetComponents<MonoBehaviour>())
+            {
+                ParameterInfo[] ps = MonoBehaviour.FindMessage(m.GetType(), method)?.GetParameters();
+                Type t = ps?.Length == 1 ? ps[0].ParameterType : null;
+                object value = !(arg is string s) || t == null || t == typeof(string) ? arg
+                    : t.IsEnum ? Enum.Parse(t, s) : typeof(Object).IsAssignableFrom(t) ? Resources.Load(s, t) : Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+                if (!m.isDestroyed) m.SendMessageSafe(method, value);
+            }
         }
     }
 }

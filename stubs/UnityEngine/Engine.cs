@@ -429,10 +429,17 @@ namespace UnityEngine
         /// <summary>How many frames a placeholder sprite sheet holds.</summary>
         public const int SHEET_FRAMES = 4;
 
+        private static readonly Dictionary<string, HashSet<string>> dicFolders = new Dictionary<string, HashSet<string>>();
+
+        /// <summary>Stand-in only: the assets a folder holds; a path in a listed folder that names none of them loads null.</summary>
+        public static void SetFolder(string folder, IEnumerable<string> names) => dicFolders[folder] = new HashSet<string>(names);
+
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
         public static Object Load(string path, Type type)
         {
             if (type == typeof(GameObject)) return Engine.LoadPrefab(path);
+            int cut = path.LastIndexOfAny(new[] { '\\', '/' });
+            if (cut >= 0 && dicFolders.TryGetValue(path.Substring(0, cut), out HashSet<string> names) && !names.Contains(path.Substring(cut + 1))) return null;
             if (!dicAssets.TryGetValue((type, path), out Object asset))
             {
                 asset = type == typeof(AudioClip) ? new AudioClip(path, 3f) : (Object)Activator.CreateInstance(type, true);
@@ -443,7 +450,7 @@ namespace UnityEngine
         }
         public static T[] LoadAll<T>(string path) where T : Object =>
             Enumerable.Range(0, SHEET_FRAMES).Select(i => Load<T>(path + "_" + i)).ToArray();
-        internal static void Reset() => dicAssets.Clear();
+        internal static void Reset() { dicAssets.Clear(); dicFolders.Clear(); }
     }
 
     public static class Application
