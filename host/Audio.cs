@@ -1,13 +1,19 @@
-// The "AudioPlayer" prefab that AudioMake (on every main camera) creates: the channel layout AudioControler reads.
+// The "AudioPlayer" prefab that AudioMake (on every main camera) creates: the channel layout AudioControler reads;
+// and the Audio scene: a stage's sound as its scene holds it.
+using Assets.script;
 using Assets.script.Audio;
 using UnityEngine;
+using UnityEngine.Audio;
 
 namespace Host
 {
     public static partial class Game
     {
+        public const string SCENE_AUDIO = "Audio";
+
         static partial void RegisterAudio()
         {
+            Engine.RegisterScene(SCENE_AUDIO, BuildAudio);
             Engine.RegisterPrefab("AudioPlayer", () =>
             {
                 GameObject root = Make("AudioPlayer", null);
@@ -16,9 +22,35 @@ namespace Host
                 for (int i = 1; i <= 9; i++) Sources(se, "Track_" + i);
                 Sources(Make("BGS", root.transform), "BGS", "BGS2");
                 Sources(Make("VOICE", root.transform), "Voice", "VoiceEnemy", "VoicePlayer", "VoiceLoopPlayer", "VoiceLoopEnemy");
+                foreach (string path in new[] { "BGM/Loop", "BGS/BGS", "BGS/BGS2", "VOICE/VoiceLoopPlayer", "VOICE/VoiceLoopEnemy" })
+                    root.transform.Find(path).GetComponent<AudioSource>().loop = true;
                 root.AddComponent<AudioControler>();
                 return root;
             });
+        }
+
+        /// <summary>
+        /// The main camera with AudioMake and StageBgm (an intro, then the loop), the mixer with
+        /// StartAudioMixserSet, a dialogue writer's WriterAudio2, and animated objects whose animation events
+        /// play a sound: AudioEventPlay on screen and off it, AnimatorEvent.
+        /// </summary>
+        private static void BuildAudio()
+        {
+            StageBgm bgm = MakeSceneCamera(10f).gameObject.AddComponent<StageBgm>();
+            Set(bgm, "adcIntro", Resources.Load<AudioClip>("Sound/Stage_Intro"));
+            Set(bgm, "adcLoop", Resources.Load<AudioClip>("Sound/Stage_Loop"));
+            Set(Make("AudioMixser", null, typeof(StartAudioMixserSet)).GetComponent<StartAudioMixserSet>(), "insAudioMixser", new AudioMixer("AudioMixer"));
+            Make("Writer", null, typeof(AudioSource), typeof(WriterAudio2));
+            MakeEventSe("EventSe", new Vector3(4f, 0f, 0f));
+            MakeEventSe("EventSeFar", new Vector3(40f, 0f, 0f));
+            Set(Make("Hajike", null, typeof(Animator), typeof(AnimatorEvent)).GetComponent<AnimatorEvent>(), "adcClip", Resources.Load<AudioClip>("Sound/Hajike"));
+        }
+
+        private static void MakeEventSe(string name, Vector3 position)
+        {
+            GameObject obj = Make(name, null, typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource), typeof(AudioEventPlay));
+            obj.transform.position = position;
+            Set(obj.GetComponent<AudioEventPlay>(), "adcAnimEvSe", Resources.Load<AudioClip>("Sound/" + name));
         }
 
         /// <summary>Children with an AudioSource each, under the parent.</summary>

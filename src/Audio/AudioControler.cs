@@ -340,11 +340,8 @@ namespace Assets.script.Audio
             bool bl = true;
             if (null != AudioControler.adcPlayClipBgm)
             {
-                // PlayBgm already resumes and clears when this clip matches the saved one; the
-                // time set below then reads the cleared value 0.
-                this.PlayBgm(AudioControler.adcPlayClipBgm);
-                tblAds[(int)AUDIO_INFO.BGM_LOOP].time = AudioControler.fSaveClipPlayPos;
                 Debug.Log("load fSaveClipPlayPos>" + AudioControler.fSaveClipPlayPos);
+                this.PlayBgm(AudioControler.adcPlayClipBgm);
                 this.SaveClearBgm();
             }
             else
