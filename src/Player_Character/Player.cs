@@ -352,6 +352,13 @@ namespace Assets.script.Player_Character {
         }
 
         /// <summary>
+        /// 当たり判定　衝突中
+        /// </summary>
+        void OnTriggerStay(Collider other) {
+            OnTriggerStayProc(other);
+        }
+
+        /// <summary>
         /// Called from a trigger stay, so it would fire every frame. The state, damage-effect and
         /// buff-invulnerability checks stop that from turning into repeated damage.
         /// </summary>

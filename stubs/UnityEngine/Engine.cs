@@ -427,7 +427,7 @@ namespace UnityEngine
     {
         private static readonly Dictionary<(Type, string), Object> dicAssets = new Dictionary<(Type, string), Object>();
         /// <summary>How many frames a placeholder sprite sheet holds.</summary>
-        public const int SHEET_FRAMES = 4;
+        public const int SHEET_FRAMES = 6;
 
         private static readonly Dictionary<string, HashSet<string>> dicFolders = new Dictionary<string, HashSet<string>>();
 

@@ -13,7 +13,7 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
         public Vector3 center = Vector3.zero;
-        public Rigidbody attachedRigidbody => GetComponent<Rigidbody>();
+        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 
         /// <summary>Half the size of the bounds along each axis, before the object's scale.</summary>
         internal virtual Vector3 HalfSize => Vector3.one * 0.5f;
@@ -128,7 +128,9 @@ namespace UnityEngine
                 for (int j = i + 1; j < live.Count; j++)
                 {
                     Collider a = live[i], b = live[j];
-                    if (a.gameObject == b.gameObject || !Overlap(a, b)) continue;
+                    // Colliders of one object, or of one Rigidbody (its children's), don't meet.
+                    Rigidbody ra = a.attachedRigidbody;
+                    if (a.gameObject == b.gameObject || (ra != null && ra == b.attachedRigidbody) || !Overlap(a, b)) continue;
                     var key = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
                     now.Add(key);
                     string phase = setContacts.Contains(key) ? "Stay" : "Enter";
