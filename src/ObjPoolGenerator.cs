@@ -401,7 +401,7 @@ namespace Assets.script
                 instanceObj = Instantiate(objPreBoss) as GameObject;
 
                 //生成場所を決定する
-                instanceObj.transform.position = RandomPosition_VarticalFixPtn(instanceObj.transform.position.y);
+                instanceObj.transform.position = RandomPosition_HorizontalFixPtn(instanceObj.transform.position.y);
                 // Throws if no object named EnemysPool is active in the scene.
                 instanceObj.transform.SetParent(GameObject.Find("EnemysPool").transform);
             }

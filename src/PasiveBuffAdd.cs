@@ -1,5 +1,7 @@
+using System.Collections;
 using UnityEngine;
 using Assets.script.Shop;
+using Assets.script.Enemy_Character;
 
 namespace Assets.script
 {
@@ -26,6 +28,15 @@ namespace Assets.script
         /// 蘇生が減ったことを検知させるための記憶エリア
         /// </summary>
         private static int oldRezarecLv = 0;
+
+        /// <summary>
+        /// 魔法陣のダメージ間隔（フレーム）
+        /// </summary>
+        private const int MAGIC_CIRCLE_DELAY = 60;
+        /// <summary>
+        /// 魔法陣の半径（レベル毎に1足す）
+        /// </summary>
+        private const float MAGIC_CIRCLE_RANGE = 3f;
 
         /// <summary>
         /// 攻撃力UP
@@ -164,10 +175,32 @@ namespace Assets.script
 
 
         /// <summary>
+        /// 魔法陣：プレイヤーにアタッチしておくと、GO中のMAGIC_CIRCLE_DELAYフレーム毎に発動
+        /// </summary>
+        private IEnumerator Start()
+        {
+            while (true)
+            {
+                yield return Common.WaitTime(MAGIC_CIRCLE_DELAY);
+                BuffMagicCircle();
+            }
+        }
+
+        /// <summary>
         /// 魔法陣設置
+        /// プレイヤーの周り（半径 3 + レベル）の敵にレベル分のダメージ（レベル0なら何もしない）
         /// </summary>
         public static void BuffMagicCircle()
         {
+            int intLv = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.DAMEGE_FIELD];
+            Vector3 vec3Player = GameObject.Find("Player").transform.position;
+            foreach (GameObject objEnemy in GameObject.FindGameObjectsWithTag("Enemy"))
+            {
+                if (intLv > 0 && Vector3.Distance(objEnemy.transform.position, vec3Player) <= MAGIC_CIRCLE_RANGE + intLv)
+                {
+                    objEnemy.GetComponent<Enemy>().DamegeProc(intLv);
+                }
+            }
         }
 
         /// <summary>
@@ -257,9 +290,9 @@ namespace Assets.script
                     break;
             }
 
-            // The level rate is added to the speed rather than multiplied with it, for example (10
-            // + 0.1) × shop rate; a shop rate of 0 stops the shot.
-            return (fShotSpeed * 1 + original_plate) * ShopCommon.ShopBuff_ShotSpeed;
+            // The level rate raises the speed by that fraction, for example 10 × (1 + 0.1) × shop
+            // rate; a shop rate of 0 stops the shot.
+            return (fShotSpeed * (1 + original_plate)) * ShopCommon.ShopBuff_ShotSpeed;
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
+using System.Collections;
 using UnityEngine;
 using Assets.script.Audio;
+using Assets.script.Enemy_Character;
 
 namespace Assets.script.AttackObj
 {
@@ -33,6 +35,16 @@ namespace Assets.script.AttackObj
 		protected virtual void AddHitProc(Collider other){
 		}
 		protected virtual void HitProc( Collider other ){
+			// 攻撃力アップバフを足して敵にダメージ
+			other.GetComponent<Enemy>().DamegeProc( PasiveBuffAdd.BuffAttackUp( intAttackPoint ) );
+		}
+		/// <summary>
+		/// 指定フレーム（GO中のみ）後にプールへ戻して消す
+		/// </summary>
+		protected IEnumerator ExistEnd( int intFrame ){
+			yield return Common.WaitTime( intFrame );
+			transform.SetParent( tranOrgParent );
+			gameObject.SetActive( false );
 		}
 		protected virtual void AwakeProc(){
 			// OnDisableProc uses this, so overrides of AwakeProc must call the base.

@@ -23,9 +23,15 @@ namespace Assets.script.Player_Character
         /// </summary>
         BoxCollider insCollider = null;
 
+        /// <summary>
+        /// 初期の吸い込み範囲
+        /// </summary>
+        Vector3 vec3InitSize;
+
         void Start()
         {
             insCollider = transform.GetComponent<BoxCollider>();
+            vec3InitSize = insCollider.size;
         }
 
         // Update is called once per frame
@@ -38,10 +44,10 @@ namespace Assets.script.Player_Character
             // the first frame always applies the current size.
             if(oldLv != nowMagnetLv)
             {
-                Vector3 scl = insCollider.size;
+                Vector3 scl = vec3InitSize;
 
-                // Only x and z are widened; y keeps its value. The widening works from the
-                // collider's current size, so each level change compounds on the previous one.
+                // Only x and z are widened; y keeps its value. The widening always starts from the
+                // initial size, so level changes do not compound.
                 scl.x = PasiveBuffAdd.BuffItemGetFildUp(scl.x);
                 scl.z = PasiveBuffAdd.BuffItemGetFildUp(scl.z);
 

@@ -63,7 +63,7 @@ namespace Assets.script.Player_Character
         protected override void Lv9Setting()
         {          
             // Shot count 3 means 3 + PREC_UP indexes retTable, which has 5 entries. Levels 0..4
-            // map to 1, 2, 4, 8 and 16 directions.
+            // map to 1, 2, 4, 8 and 16 directions; anything above stays at 16.
             base.Lv9Setting();
 
             //生成数更新.
@@ -168,9 +168,9 @@ namespace Assets.script.Player_Character
             GameObject objBurret;
             int intMaxMake = intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
 
-            // The index must stay within 0..4. With shot count 1 and no buff this gives
-            // retTable[1] = 2 directions.
-            int nowShootCnt = retTable[intMaxMake];
+            // The index is capped at the last entry (16 directions). With shot count 1 and no
+            // buff this gives retTable[1] = 2 directions.
+            int nowShootCnt = retTable[Mathf.Min(intMaxMake, retTable.Length - 1)];
             int fAngleCnt = 0;
 
             // Integer division gives the spacing between shots. With 16 shots the step is 22

@@ -40,12 +40,12 @@ namespace Assets.script.Player_Character
         /// <summary>
         /// 回転速度
         /// </summary>
-        float fRotSpeed = 200;
+        float fRotSpeed = Common.INIT_ROT_SPEED;
 
         /// <summary>
         /// 砲塔生存時間
         /// </summary>
-        int intDuration = 360;
+        int intDuration = Common.INIT_WIPS_DURATION_TIME;
 
         /// <summary>
         /// 準備時間
