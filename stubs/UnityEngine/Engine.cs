@@ -76,6 +76,7 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Resources.Reset();
+            Physics.Reset();
         }
         #endregion
 

@@ -107,6 +107,15 @@ namespace UnityEngine
     public static class Physics
     {
         private static HashSet<(Collider, Collider)> setContacts = new HashSet<(Collider, Collider)>();
+        private static readonly HashSet<(int, int)> setIgnoredLayers = new HashSet<(int, int)>();
+
+        /// <summary>The project's layer collision matrix: colliders of these two layers don't meet.</summary>
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            if (ignore) { setIgnoredLayers.Add((layer1, layer2)); setIgnoredLayers.Add((layer2, layer1)); }
+            else { setIgnoredLayers.Remove((layer1, layer2)); setIgnoredLayers.Remove((layer2, layer1)); }
+        }
+        internal static void Reset() => setIgnoredLayers.Clear();
 
         private static List<Collider> Live() =>
             Engine.AllComponents().OfType<Collider>().Where(c => c.enabled && !c.isDestroyed).ToList();
@@ -130,7 +139,8 @@ namespace UnityEngine
                     Collider a = live[i], b = live[j];
                     // Colliders of one object, or of one Rigidbody (its children's), don't meet.
                     Rigidbody ra = a.attachedRigidbody;
-                    if (a.gameObject == b.gameObject || (ra != null && ra == b.attachedRigidbody) || !Overlap(a, b)) continue;
+                    if (a.gameObject == b.gameObject || (ra != null && ra == b.attachedRigidbody)
+                        || setIgnoredLayers.Contains((a.gameObject.layer, b.gameObject.layer)) || !Overlap(a, b)) continue;
                     var key = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
                     now.Add(key);
                     string phase = setContacts.Contains(key) ? "Stay" : "Enter";
