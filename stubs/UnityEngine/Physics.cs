@@ -120,32 +120,45 @@ namespace UnityEngine
         private static List<Collider> Live() =>
             Engine.AllComponents().OfType<Collider>().Where(c => c.enabled && !c.isDestroyed).ToList();
 
-        private static bool Overlap(Collider a, Collider b)
-        {
-            var (amin, amax) = a.Bounds();
-            var (bmin, bmax) = b.Bounds();
-            return amin.x <= bmax.x && amax.x >= bmin.x && amin.y <= bmax.y && amax.y >= bmin.y && amin.z <= bmax.z && amax.z >= bmin.z;
-        }
-
-        /// <summary>Sends the trigger and collision messages of one frame.</summary>
+        /// <summary>Sends the trigger and collision messages of one frame: the pairs that overlap as the frame's
+        /// simulation finds them (bounds taken once, pairs swept along x), in the order of the live colliders.</summary>
         internal static void Step()
         {
             List<Collider> live = Live();
-            var now = new HashSet<(Collider, Collider)>();
-            for (int i = 0; i < live.Count; i++)
+            int n = live.Count;
+            var tblMin = new Vector3[n];
+            var tblMax = new Vector3[n];
+            var tblBody = new Rigidbody[n];
+            for (int i = 0; i < n; i++)
             {
-                for (int j = i + 1; j < live.Count; j++)
+                (tblMin[i], tblMax[i]) = live[i].Bounds();
+                tblBody[i] = live[i].attachedRigidbody;
+            }
+            int[] order = Enumerable.Range(0, n).OrderBy(i => tblMin[i].x).ToArray();
+            var pairs = new List<(int, int)>();
+            for (int s = 0; s < n; s++)
+            {
+                int i = order[s];
+                for (int t = s + 1; t < n && tblMin[order[t]].x <= tblMax[i].x; t++)
                 {
+                    int j = order[t];
                     Collider a = live[i], b = live[j];
                     // Colliders of one object, or of one Rigidbody (its children's), don't meet.
-                    Rigidbody ra = a.attachedRigidbody;
-                    if (a.gameObject == b.gameObject || (ra != null && ra == b.attachedRigidbody)
-                        || setIgnoredLayers.Contains((a.gameObject.layer, b.gameObject.layer)) || !Overlap(a, b)) continue;
-                    var key = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
-                    now.Add(key);
-                    string phase = setContacts.Contains(key) ? "Stay" : "Enter";
-                    Send(a, b, phase);
+                    if (a.gameObject == b.gameObject || (tblBody[i] != null && tblBody[i] == tblBody[j])
+                        || setIgnoredLayers.Contains((a.gameObject.layer, b.gameObject.layer))
+                        || tblMin[i].y > tblMax[j].y || tblMax[i].y < tblMin[j].y || tblMin[i].z > tblMax[j].z || tblMax[i].z < tblMin[j].z) continue;
+                    pairs.Add(i < j ? (i, j) : (j, i));
                 }
+            }
+            pairs.Sort();
+            var now = new HashSet<(Collider, Collider)>();
+            foreach (var (i, j) in pairs)
+            {
+                Collider a = live[i], b = live[j];
+                var key = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
+                now.Add(key);
+                string phase = setContacts.Contains(key) ? "Stay" : "Enter";
+                Send(a, b, phase);
             }
             foreach (var gone in setContacts.Where(p => !now.Contains(p)).ToList())
             {
