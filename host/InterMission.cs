@@ -41,6 +41,8 @@ namespace Host
             Transform lists = MakeUI("StageLists", space, Vector3.zero).transform;
             Transform survivor = MakeUI("SurvivorStages", lists, new Vector3(0f, 300f, 0f)).transform;
             Transform samon = MakeUI("SamonStages", lists, new Vector3(0f, 300f - 384f, 0f)).transform;
+            ImTouchScrool(survivor);
+            ImTouchScrool(samon);
             var changes = new StageSelectChanges[] { new StageSelectChanges(), new StageSelectChanges() };
             for (int i = 0; i < 5; i++)
             {
@@ -202,6 +204,25 @@ namespace Host
             Add(EventTriggerType.PointerEnter, btn.OnCursolIn);
             Add(EventTriggerType.PointerClick, btn.OnClick);
             Add(EventTriggerType.PointerExit, btn.OnCursolOut);
+        }
+
+        /// <summary>Dragging on the list scrolls it along x: BeginDrag, Drag and EndDrag wired as the scene does.</summary>
+        private static void ImTouchScrool(Transform list)
+        {
+            var scrool = list.gameObject.AddComponent<UI_ButtonCtrl_TouchScrool>();
+            Set(scrool, "tranTochScrool", list);
+            // The list follows the pointer: a world unit is 40 px, and each step is multiplied by the frame time (1/60 s).
+            Set(scrool, "fSpeed", 2400f);
+            var trigger = list.gameObject.AddComponent<EventTrigger>();
+            void Add(EventTriggerType type, Action call)
+            {
+                var entry = new EventTrigger.Entry { eventID = type };
+                entry.callback.AddListener(_ => call());
+                trigger.triggers.Add(entry);
+            }
+            Add(EventTriggerType.BeginDrag, scrool.OnDragStart);
+            Add(EventTriggerType.Drag, scrool.OnDragChange);
+            Add(EventTriggerType.EndDrag, scrool.OnDragEnd);
         }
 
         /// <summary>A value of a private nested enum of the button.</summary>

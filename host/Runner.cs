@@ -63,6 +63,7 @@ namespace Host
                 case "point": Point(Named(args[0])); break;
                 case "click": Click(Named(args[0]), args.Length > 1 && args[1] == "right"); break;
                 case "type": TypeInto(Named(args[0]), string.Join(" ", args.Skip(1))); break;
+                case "drag": Drag(Named(args[0]), new Vector3(F(1), F(2), 0f), new Vector3(F(3), F(4), 0f)); break;
                 case "event": Event(args); break;
                 case "screen": Screen(); break;
                 case "quit": return false;
@@ -100,6 +101,22 @@ namespace Host
             StandInPointer.Send(obj, EventTriggerType.PointerClick, data);
             StandInPointer.Send(obj, EventTriggerType.PointerUp, data);
             Input.SetMouseButton(button, false);
+        }
+
+        /// <summary>Drags on the object from one screen point to another: the mouse moves there over five frames,
+        /// with BeginDrag at the start, Drag after each frame and EndDrag at the end.</summary>
+        private static void Drag(GameObject obj, Vector3 from, Vector3 to)
+        {
+            if (!obj) return;
+            Input.mousePosition = from;
+            StandInPointer.Send(obj, EventTriggerType.BeginDrag, new PointerEventData());
+            for (int i = 1; i <= 5; i++)
+            {
+                Input.mousePosition = Vector3.Lerp(from, to, i / 5f);
+                Engine.Step(1);
+                StandInPointer.Send(obj, EventTriggerType.Drag, new PointerEventData());
+            }
+            StandInPointer.Send(obj, EventTriggerType.EndDrag, new PointerEventData());
         }
 
         /// <summary>Types into the object's input field: its text changes, then the editing ends.</summary>

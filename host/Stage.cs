@@ -1,6 +1,6 @@
 // The survivor stages "Stage1".."Stage5" (Stage4 the boss stage): the battle scene as its scene file holds it
-// (InitLoad, the main camera with its walls and the spawn director, the player with its fourteen generators,
-// amulets and summons, the pools, the canvas with the reticle, battle buttons and boss gauge) and the prefabs
+// (InitLoad, the main camera with its walls and the spawn director, the floor, the player with its fourteen generators,
+// amulets and summons, the pools, the canvas with the reticle, battle buttons, on-screen pad and boss gauge) and the prefabs
 // the battle code loads or holds (enemies, shots, items, chest, damage effect and pop-up, attack objects, boss).
 using System;
 using System.Collections.Generic;
@@ -156,6 +156,14 @@ namespace Host
                 walls[i].GetComponent<BoxCollider>().isTrigger = true;
             }
             Set(cam.gameObject.AddComponent<CameraChaice>(), "objWall", walls);
+            // A scene event shakes it (CameraShakeOnce.Shake).
+            cam.gameObject.AddComponent<CameraShakeOnce>();
+
+            // The floor: a quad laid flat across the arena, its texture tiled once every 10 units.
+            GameObject floor = Make("Floor", null, typeof(Renderer), typeof(FixedTileTexture));
+            floor.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
+            floor.transform.localScale = new Vector3(STAGE_HALF * 2f, STAGE_HALF * 2f, 1f);
+            floor.GetComponent<FixedTileTexture>().baseTiling = new Vector2(8f, 8f);
 
             Make("ItemPool", null);
             GameObject pool = Make("EnemysPool", null, typeof(EnemyCreater));
@@ -180,7 +188,7 @@ namespace Host
             Set(attack, "preFireRun", Att(typeof(FireRunAtt)));
             Set(attack, "preBomb", Att(typeof(BombAtt)));
 
-            // The canvas: reticle, the amulet and summon battle buttons with their gauges, the boss gauge.
+            // The canvas: reticle, the amulet and summon battle buttons with their gauges, the on-screen pad, the boss gauge.
             GameObject canvas = MakeUI("Canvas", null, Vector3.zero);
             GameObject aim = MakeUI("UI_Aiming", canvas.transform, Vector3.zero, typeof(Image), typeof(UI_AimingMove));
             aim.GetComponent<Image>().sprite = Resources.Load<Sprite>("sprite\\UI\\Aiming");
@@ -190,6 +198,7 @@ namespace Host
             var insPlayer = player.GetComponent<Player>();
             Set(insPlayer, "insAmuretGage", StBattleButton("AmuretButton", canvas.transform, new Vector3(700f, -350f, 0f), "AMYURET", insPlayer));
             Set(insPlayer, "insSamonGage", StBattleButton("SamonButton", canvas.transform, new Vector3(850f, -350f, 0f), "SAMON", insPlayer));
+            StVirtualPad(canvas.transform);
 
             // The spawn director: its four side spawners (left, right, top, bottom) just outside the view.
             GameObject director = Make("EnemyGeneratorParent", cam.transform, typeof(EnemyGeneratorParent));
@@ -301,6 +310,7 @@ namespace Host
             var action = btn.GetComponent<UI_SvAmyuretSamonAction>();
             Set(action, "enmBtnPtn", Enum.Parse(typeof(UI_SvAmyuretSamonAction).GetNestedType("BTN_PTN", BindingFlags.NonPublic), ptn));
             Set(action, "insPlayer", insPlayer);
+            Set(action, "vec3PickUpScale", new Vector3(1.2f, 1.2f, 1f));
             var trigger = btn.GetComponent<EventTrigger>();
             void Add(EventTriggerType type, Action call)
             {
@@ -318,6 +328,25 @@ namespace Host
             Set(insGauge, "enmAttri", Enum.Parse(typeof(UI_CircleGauge).GetNestedType("ATTRI_TYPE", BindingFlags.NonPublic), ptn == "AMYURET" ? "AMURET" : "SAMON"));
             Set(insGauge, "adcEffectiveSe", Resources.Load<AudioClip>("Sound\\" + name));
             return insGauge;
+        }
+
+        /// <summary>The on-screen pad: up, down, left, right; a click writes its axis of VirtualKeyInput.</summary>
+        private static void StVirtualPad(Transform canvas)
+        {
+            string[] names = { "PadUp", "PadDown", "PadLeft", "PadRight" };
+            string[] keys = { "V_INPUT", "V_INPUT", "H_INPUT", "H_INPUT" };
+            float[] maths = { 1f, -1f, -1f, 1f };
+            Vector3[] pos = { new Vector3(-750f, -250f, 0f), new Vector3(-750f, -450f, 0f), new Vector3(-850f, -350f, 0f), new Vector3(-650f, -350f, 0f) };
+            for (int i = 0; i < names.Length; i++)
+            {
+                GameObject pad = MakeUI(names[i], canvas, pos[i], typeof(Image), typeof(EventTrigger), typeof(UI_ButtonPickUp_Virtualkey));
+                pad.GetComponent<Image>().sprite = Resources.Load<Sprite>("sprite\\UI\\" + names[i]);
+                var key = pad.GetComponent<UI_ButtonPickUp_Virtualkey>();
+                Set(key, "enmKey", ImEnum(key, "VERTUAL_KEY", keys[i]));
+                Set(key, "fMath", maths[i]);
+                Set(key, "vec3PickUpScale", new Vector3(1.2f, 1.2f, 1f));
+                ImWire(key);
+            }
         }
 
         /// <summary>The boss gauge (hidden until the boss comes): portrait, name and HP slider.</summary>

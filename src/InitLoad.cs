@@ -58,7 +58,7 @@ namespace Assets.script
             Common.Exp = 0;
             // Level and experience start fresh on every load; only the equipment and shop data
             // come from elsewhere.
-            Common.NextExp = 50;
+            Common.NextExp = Common.INIT_MAX_EXP;
             Common.Lv = 1;
             Common.gPlayerState = Common.OBJ_STATE.NORMAL;
 

@@ -39,11 +39,12 @@ namespace Assets.script.CameraCtrl
         }
 
         /// <summary>
-        /// プレイヤーが動いた後について行く
+        /// プレイヤーが動いた後について行く（x/z のみ：高さは CameraShakeOnce が揺らす）
         /// </summary>
         private void LateUpdate()
         {
-            transform.position = tranPlayer.position + vec3Offset;
+            Vector3 vec3Pos = tranPlayer.position + vec3Offset;
+            transform.position = new Vector3(vec3Pos.x, transform.position.y, vec3Pos.z);
         }
 
         /// <summary>

@@ -848,13 +848,12 @@ namespace Assets.script.Player_Character {
         }
 
         /// <summary>
-        /// From the threshold level upward, max HP becomes start HP + INIT + RATE × level - 1, plus
-        /// the shop HP bonus. NowHp is not changed.
+        /// From the threshold level upward, max HP becomes start HP (which holds the shop HP bonus)
+        /// + INIT + RATE × level - 1. NowHp is not changed.
         /// </summary>
         public void AddMaxHpChk() {
             if (ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.PLAYER_LIFE_UP] >= (int)ItemLv.MIN_LV.MAX) {
                 MaxHp =intStartMaxHp+ (int)Common.HP_ADD_INFO.INIT + (int)Common.HP_ADD_INFO.RATE * ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.PLAYER_LIFE_UP] - 1;
-                MaxHp += ShopCommon.ShopBuff_HP;
             }
         }
 

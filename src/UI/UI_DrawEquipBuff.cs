@@ -50,6 +50,15 @@ namespace Assets.script.UI
                             break;
                         }
                     }
+                    // 最大HPと蘇生回数はレベルが変わった時に反映
+                    if (i == (int)ItemLv.BUFF_ID.PLAYER_LIFE_UP)
+                    {
+                        insPlayer.AddMaxHpChk();
+                    }
+                    if (i == (int)ItemLv.BUFF_ID.REZARECTION)
+                    {
+                        PasiveBuffAdd.AddReviveCount();
+                    }
                     // The cache is updated even when the buff is not equipped, so equipping it
                     // later shows no level until the level changes again.
                     oldBuffLv[i] = ItemLv.tblBuffLv[i];

@@ -62,14 +62,14 @@ namespace UnityEngine
         /// <summary>
         /// An animation event fires on the object: as the engine does, it calls the method of that name on
         /// the object's scripts. A text argument is read as the parameter the method takes (a number, an enum
-        /// value's name, or an asset's path).
+        /// value's name, or an asset's path); optional parameters left out take their defaults.
         /// </summary>
         public static void FireEvent(GameObject obj, string method, object arg = null)
         {
             foreach (MonoBehaviour m in obj.GetComponents<MonoBehaviour>())
             {
                 ParameterInfo[] ps = MonoBehaviour.FindMessage(m.GetType(), method)?.GetParameters();
-                Type t = ps?.Length == 1 ? ps[0].ParameterType : null;
+                Type t = ps?.Length >= 1 ? ps[0].ParameterType : null;
                 object value = !(arg is string s) || t == null || t == typeof(string) ? arg
                     : t.IsEnum ? Enum.Parse(t, s) : typeof(Object).IsAssignableFrom(t) ? Resources.Load(s, t) : Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
                 if (!m.isDestroyed) m.SendMessageSafe(method, value);

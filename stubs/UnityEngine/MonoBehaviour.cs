@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -15,13 +16,13 @@ namespace UnityEngine
         internal readonly List<Coroutine> lstCoroutines = new List<Coroutine>();
         internal readonly List<(string strMethod, float fAt)> lstInvokes = new List<(string, float)>();
 
-        /// <summary>The most derived method of that name, whatever its access.</summary>
+        /// <summary>The most derived method of that name taking one argument at most (past it, optional ones), whatever its access.</summary>
         internal static MethodInfo FindMessage(Type type, string name) => dicMethods.GetOrAdd((type, name), key =>
         {
             for (Type t = key.Item1; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (m.Name == key.Item2 && m.GetParameters().Length <= 1 && !m.IsAbstract) return m;
+                    if (m.Name == key.Item2 && m.GetParameters().Skip(1).All(p => p.IsOptional) && !m.IsAbstract) return m;
             }
             return null;
         });
@@ -33,7 +34,8 @@ namespace UnityEngine
             if (m == null) return false;
             try
             {
-                object[] args = m.GetParameters().Length == 1 ? new[] { arg } : null;
+                // Parameters past the first (and a first one with no argument) that are optional take their defaults.
+                object[] args = m.GetParameters().Select((p, i) => i == 0 && (arg != null || !p.IsOptional) ? arg : p.DefaultValue).ToArray();
                 object ret = m.Invoke(this, args);
                 if (ret is IEnumerator e) StartCoroutine(e);
             }
