@@ -20,6 +20,8 @@ namespace Tests
             ShopCommon.ShopDetail = new int[(int)Database.SHOP_ITEM_ID.MAX];
             foreach (var (id, lv) in shop) ShopCommon.ShopDetail[(int)id] = lv;
             Common.g_GameState = Common.GAME_STATE.GO;
+            Common.equipWepon[0] = 0;
+            Common.EquipAmuret = Common.SELECT_AMURET.CURE;
             Common.Coins = 0;
             Common.intRezarecCount = 0;
             Common.intReroleCount = 1;

@@ -77,6 +77,8 @@ namespace UnityEngine
             Input.Reset();
             Resources.Reset();
             Physics.Reset();
+            // The same numbers every run, so that a run (and a test) repeats.
+            Random.InitState(0);
         }
         #endregion
 
@@ -390,7 +392,7 @@ namespace UnityEngine
             foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
                 object v = f.GetValue(target);
-                f.SetValue(closure, v is Object ov && map.TryGetValue(ov, out object mv) ? mv : v);
+                f.SetValue(closure, v is Object ov ? (map.TryGetValue(ov, out object mv) ? mv : v) : v is Delegate dv ? CloneValue(dv, map, false) : v);
             }
             return Delegate.CreateDelegate(d.GetType(), closure, d.Method);
         }
