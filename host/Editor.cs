@@ -88,9 +88,7 @@ namespace Host
                 Set(button, "enmButonPtn", Enum.Parse(typeof(TButton).GetNestedType("BUTTON_PTN", BindingFlags.NonPublic), label.ToUpperInvariant()));
                 Set(button, "insLoadDbInfo", pair[0]);
                 Set(button, "insSaveDbInfo", pair[1]);
-                var click = new EventTrigger.Entry { eventID = EventTriggerType.PointerClick };
-                click.callback.AddListener(_ => button.OnCursolClick());
-                obj.GetComponent<EventTrigger>().triggers.Add(click);
+                Trigger(obj, EventTriggerType.PointerClick, button.OnCursolClick);
             }
             return pair;
         }

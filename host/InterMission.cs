@@ -194,16 +194,9 @@ namespace Host
         /// <summary>The button's EventTrigger entries, as the scene wires them: enter, click and exit.</summary>
         private static void ImWire(UI_ButtonBase btn)
         {
-            var trigger = btn.GetComponent<EventTrigger>();
-            void Add(EventTriggerType type, Action call)
-            {
-                var entry = new EventTrigger.Entry { eventID = type };
-                entry.callback.AddListener(_ => call());
-                trigger.triggers.Add(entry);
-            }
-            Add(EventTriggerType.PointerEnter, btn.OnCursolIn);
-            Add(EventTriggerType.PointerClick, btn.OnClick);
-            Add(EventTriggerType.PointerExit, btn.OnCursolOut);
+            Trigger(btn.gameObject, EventTriggerType.PointerEnter, btn.OnCursolIn);
+            Trigger(btn.gameObject, EventTriggerType.PointerClick, btn.OnClick);
+            Trigger(btn.gameObject, EventTriggerType.PointerExit, btn.OnCursolOut);
         }
 
         /// <summary>Dragging on the list scrolls it along x: BeginDrag, Drag and EndDrag wired as the scene does.</summary>
@@ -213,16 +206,9 @@ namespace Host
             Set(scrool, "tranTochScrool", list);
             // The list follows the pointer: a world unit is 40 px, and each step is multiplied by the frame time (1/60 s).
             Set(scrool, "fSpeed", 2400f);
-            var trigger = list.gameObject.AddComponent<EventTrigger>();
-            void Add(EventTriggerType type, Action call)
-            {
-                var entry = new EventTrigger.Entry { eventID = type };
-                entry.callback.AddListener(_ => call());
-                trigger.triggers.Add(entry);
-            }
-            Add(EventTriggerType.BeginDrag, scrool.OnDragStart);
-            Add(EventTriggerType.Drag, scrool.OnDragChange);
-            Add(EventTriggerType.EndDrag, scrool.OnDragEnd);
+            Trigger(list.gameObject, EventTriggerType.BeginDrag, scrool.OnDragStart);
+            Trigger(list.gameObject, EventTriggerType.Drag, scrool.OnDragChange);
+            Trigger(list.gameObject, EventTriggerType.EndDrag, scrool.OnDragEnd);
         }
 
         /// <summary>A value of a private nested enum of the button.</summary>

@@ -59,7 +59,7 @@ namespace Host
             Slider slider = obj.GetComponent<Slider>();
             slider.maxValue = 100f;
             slider.onValueChanged.AddListener(_ => slide.OnValueChange());
-            OptionTrigger(obj, EventTriggerType.PointerEnter, _ => slide.OnCursolIn());
+            Trigger(obj, EventTriggerType.PointerEnter, slide.OnCursolIn);
             Set(slide, "enmVolType", type);
             Set(slide, "insUI_OptionParent", parent);
             Set(slide, "insText", percent);
@@ -85,19 +85,12 @@ namespace Host
             GameObject obj = MakeUI(name, canvas, position, typeof(Text), typeof(EventTrigger), typeof(UI_OptionBtnText));
             obj.GetComponent<Text>().text = name;
             var btn = obj.GetComponent<UI_OptionBtnText>();
-            OptionTrigger(obj, EventTriggerType.PointerEnter, _ => btn.OnCursolIn());
-            OptionTrigger(obj, EventTriggerType.PointerClick, _ => btn.OnClick());
-            OptionTrigger(obj, EventTriggerType.PointerExit, _ => btn.OnCursolOut());
+            Trigger(obj, EventTriggerType.PointerEnter, btn.OnCursolIn);
+            Trigger(obj, EventTriggerType.PointerClick, btn.OnClick);
+            Trigger(obj, EventTriggerType.PointerExit, btn.OnCursolOut);
             Set(btn, "insUI_OptionParent", parent);
             Set(btn, "enmRetType", type);
             return OptionRowSize(obj, 200f);
-        }
-
-        private static void OptionTrigger(GameObject obj, EventTriggerType type, UnityAction<BaseEventData> call)
-        {
-            var entry = new EventTrigger.Entry { eventID = type };
-            entry.callback.AddListener(call);
-            obj.GetComponent<EventTrigger>().triggers.Add(entry);
         }
 
         private static RectTransform OptionRowSize(GameObject row, float width)

@@ -311,16 +311,9 @@ namespace Host
             Set(action, "enmBtnPtn", Enum.Parse(typeof(UI_SvAmyuretSamonAction).GetNestedType("BTN_PTN", BindingFlags.NonPublic), ptn));
             Set(action, "insPlayer", insPlayer);
             Set(action, "vec3PickUpScale", new Vector3(1.2f, 1.2f, 1f));
-            var trigger = btn.GetComponent<EventTrigger>();
-            void Add(EventTriggerType type, Action call)
-            {
-                var entry = new EventTrigger.Entry { eventID = type };
-                entry.callback.AddListener(_ => call());
-                trigger.triggers.Add(entry);
-            }
-            Add(EventTriggerType.PointerEnter, action.OnCursolIn);
-            Add(EventTriggerType.PointerClick, action.OnClick);
-            Add(EventTriggerType.PointerExit, action.OnCursolOut);
+            Trigger(btn, EventTriggerType.PointerEnter, action.OnCursolIn);
+            Trigger(btn, EventTriggerType.PointerClick, action.OnClick);
+            Trigger(btn, EventTriggerType.PointerExit, action.OnCursolOut);
             MakeUI(name + "Icon", btn.transform, Vector3.zero, typeof(Image)).GetComponent<Image>().sprite = Resources.Load<Sprite>("sprite\\UI\\" + name + "Icon");
             GameObject gauge = MakeUI(name + "Gauge", btn.transform, Vector3.zero, typeof(Image), typeof(UI_CircleGauge));
             var insGauge = gauge.GetComponent<UI_CircleGauge>();

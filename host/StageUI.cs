@@ -150,9 +150,9 @@ namespace Host
             GameObject open = MakeUI("OpenButton", window.transform, new Vector3(0f, -300f, 0f), typeof(Image), typeof(EventTrigger), typeof(UI_TresureOpenClick));
             SuText("OpenText", open.transform, Vector3.zero, "OPEN");
             var click = open.GetComponent<UI_TresureOpenClick>();
-            OptionTrigger(open, EventTriggerType.PointerEnter, _ => click.OnCursolIn());
-            OptionTrigger(open, EventTriggerType.PointerClick, _ => click.OnClick());
-            OptionTrigger(open, EventTriggerType.PointerExit, _ => click.OnCursolOut());
+            Trigger(open, EventTriggerType.PointerEnter, click.OnCursolIn);
+            Trigger(open, EventTriggerType.PointerClick, click.OnClick);
+            Trigger(open, EventTriggerType.PointerExit, click.OnCursolOut);
             GameObject coins = MakeUI("TresureCoins", window.transform, new Vector3(0f, 150f, 0f), typeof(Image));
             SuText("TresureCoinsText", coins.transform, Vector3.zero, "");
             coins.SetActive(false);
@@ -203,9 +203,9 @@ namespace Host
             GameObject obj = MakeUI(name, parent, pos, typeof(Image), typeof(EventTrigger), type);
             var btn = (UI_LvUpItemBase)obj.GetComponent(type);
             Set(btn, "enmBtnId", id);
-            OptionTrigger(obj, EventTriggerType.PointerEnter, _ => btn.CursolIn());
-            OptionTrigger(obj, EventTriggerType.PointerClick, _ => btn.CursolClick());
-            OptionTrigger(obj, EventTriggerType.PointerExit, _ => btn.CursolOut());
+            Trigger(obj, EventTriggerType.PointerEnter, btn.CursolIn);
+            Trigger(obj, EventTriggerType.PointerClick, btn.CursolClick);
+            Trigger(obj, EventTriggerType.PointerExit, btn.CursolOut);
             ((RectTransform)obj.transform).sizeDelta = new Vector2(800f, 150f);
             return obj;
         }

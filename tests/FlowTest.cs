@@ -29,25 +29,6 @@ namespace Tests
             return Object.FindObjectOfType<Player>();
         }
 
-        private static void Press(string button)
-        {
-            Input.SetButton(button, true);
-            Engine.Step(1);
-            Input.SetButton(button, false);
-            Engine.Step(1);
-        }
-
-        private static void Click(string name)
-        {
-            GameObject obj = GameObject.Find(name);
-            StandInPointer.Send(obj, EventTriggerType.PointerEnter, null);
-            Input.SetMouseButton(0, true);
-            Engine.Step(1);
-            StandInPointer.Send(obj, EventTriggerType.PointerClick, null);
-            Input.SetMouseButton(0, false);
-            Engine.Step(1);
-        }
-
         private static string Txt(string name) => GameObject.Find(name).GetComponent<Text>().text;
         private static GameObject Drop(string prefab, Vector3 pos) => Object.Instantiate(Resources.Load<GameObject>(prefab), pos, Quaternion.identity);
         private static UI_LvUpItemSet[] Choices() => Enumerable.Range(1, 4).Select(i => GameObject.Find("Item" + i)).Where(o => o).Select(o => o.GetComponent<UI_LvUpItemSet>()).ToArray();

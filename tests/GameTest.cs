@@ -1,6 +1,7 @@
 using System;
 using Host;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -25,6 +26,27 @@ namespace Tests
         {
             Engine.LoadSceneNow(scene);
             Engine.Step(1);
+        }
+
+        /// <summary>Presses a button for a frame, then runs the frames given.</summary>
+        protected static void Press(string button, int intAfter = 1)
+        {
+            Input.SetButton(button, true);
+            Engine.Step(1);
+            Input.SetButton(button, false);
+            Engine.Step(intAfter);
+        }
+
+        /// <summary>Points at the object and clicks it (the left button down for that frame), then runs the frames given.</summary>
+        protected static void Click(string name, int intAfter = 1)
+        {
+            GameObject obj = GameObject.Find(name);
+            StandInPointer.Send(obj, EventTriggerType.PointerEnter, null);
+            Input.SetMouseButton(0, true);
+            Engine.Step(1);
+            StandInPointer.Send(obj, EventTriggerType.PointerClick, null);
+            Input.SetMouseButton(0, false);
+            Engine.Step(intAfter);
         }
 
         /// <summary>Fails when a script threw.</summary>

@@ -30,14 +30,6 @@ namespace Tests
             Engine.Step(5);
         }
 
-        private static void Press(string button)
-        {
-            Input.SetButton(button, true);
-            Engine.Step(1);
-            Input.SetButton(button, false);
-            Engine.Step(2);
-        }
-
         private static void Stick(string axis, float value, int times = 1)
         {
             for (int i = 0; i < times; i++)
@@ -47,17 +39,6 @@ namespace Tests
                 Input.SetAxis(axis, 0f);
                 Engine.Step(2);
             }
-        }
-
-        private static void Click(string name)
-        {
-            GameObject obj = GameObject.Find(name);
-            StandInPointer.Send(obj, EventTriggerType.PointerEnter, null);
-            Input.SetMouseButton(0, true);
-            Engine.Step(1);
-            StandInPointer.Send(obj, EventTriggerType.PointerClick, null);
-            Input.SetMouseButton(0, false);
-            Engine.Step(2);
         }
 
         private static string Shown(string name) => GameObject.Find(name).GetComponent<Text>().text;
@@ -109,36 +90,36 @@ namespace Tests
         public void LoadoutSetsWeaponAmuletSummonReturnsAndStartsTheStage()
         {
             Open(0, 0);
-            Press("Submit");
+            Press("Submit", 2);
             Engine.Step(30);
             Assert.Equal(0f, Tran("SubWeponSetting").localPosition.x);
             Assert.Equal(-1920f, Tran("StageSelectSpace").localPosition.x);
-            Press("Submit");                       // RETURN
+            Press("Submit", 2);                       // RETURN
             Engine.Step(30);
             Assert.Equal(1920f, Tran("SubWeponSetting").localPosition.x);
             Assert.Equal(0f, Tran("StageSelectSpace").localPosition.x);
 
-            Click("StageEntry1");
+            Click("StageEntry1", 2);
             Engine.Step(30);
             Stick("Vertical", -1f);
-            Press("Submit");                       // the weapon chooser
+            Press("Submit", 2);                       // the weapon chooser
             Stick("Horizontal", 1f, 2);
-            Press("Submit");
+            Press("Submit", 2);
             Assert.Equal((int)ItemLv.WEPON_ID.WIPS, Common.equipWepon[0]);
             Assert.Null(GameObject.Find("WeponChooser"));
             Stick("Vertical", -1f);
-            Press("Submit");
+            Press("Submit", 2);
             Stick("Horizontal", 1f);
-            Press("Submit");
+            Press("Submit", 2);
             Stick("Vertical", -1f);
-            Click("SamonRight");
-            Click("SamonRight");
+            Click("SamonRight", 2);
+            Click("SamonRight", 2);
             Assert.Equal(Common.SELECT_AMURET.FIRE, Common.EquipAmuret);
             Assert.Equal(Common.SELECT_SAMON.TENTACLE, Common.EquipSamon);
             Assert.Equal("sprite\\Samon\\TENTACLE", GameObject.Find("SamonIcon").GetComponent<Image>().sprite.name);
 
             StandInPointer.Send(GameObject.Find("Start"), EventTriggerType.PointerEnter, null);
-            Press("Submit");
+            Press("Submit", 2);
             Assert.Equal(2, ES3.Load<int>("SubWeponEquip", SavePath));
             Engine.Step(45);
             if (Engine.HasScene("Stage1")) Assert.Equal("Stage1", SceneManager.GetActiveScene().name);
@@ -151,7 +132,7 @@ namespace Tests
             Open(2, 0);
             Stick("Vertical", -1f);
             Engine.Step(10);
-            Press("Submit");
+            Press("Submit", 2);
             Assert.NotNull(GameObject.Find("UI_FadeOut(Clone)"));
             Engine.Step(45);
             Assert.Equal("SamonStage1", SceneManager.GetActiveScene().name);
@@ -163,7 +144,7 @@ namespace Tests
         public void CancelOnTheStageListGoesBackToTheTitle()
         {
             Open(0, 0);
-            Press("Cancel");
+            Press("Cancel", 2);
             Engine.Step(65);
             Assert.Equal("Title_1", SceneManager.GetActiveScene().name);
             NoExceptions();
@@ -193,12 +174,12 @@ namespace Tests
         public void PageArrowsSwitchTheListsAndTheHint()
         {
             Open(2, 0);
-            Click("PageDown");
+            Click("PageDown", 2);
             Engine.Step(10);
             Assert.Equal(384f, Tran("StageLists").localPosition.y);
             Assert.Equal("←→……選択　↑……ステージ　A……決定", Shown("HintBar"));
             Assert.False(GameObject.Find("PageDown").GetComponent<Image>().enabled);
-            Click("PageUp");
+            Click("PageUp", 2);
             Engine.Step(10);
             Assert.Equal(0f, Tran("StageLists").localPosition.y);
             Assert.Equal("ステージ 1 : Survivor 1", Shown("StageName"));
@@ -209,17 +190,17 @@ namespace Tests
         public void LoadoutListsStopAtTheirEndsAndTheSaveLoadsBack()
         {
             Open(0, 0);
-            Press("Submit");
+            Press("Submit", 2);
             Engine.Step(30);
             Stick("Vertical", -1f, 2);
-            Press("Submit");
+            Press("Submit", 2);
             Stick("Horizontal", -1f);
             Assert.Equal(Common.SELECT_AMURET.CURE, Common.EquipAmuret);
             Stick("Horizontal", 1f, 5);
             Assert.Equal(Common.SELECT_AMURET.ICE, Common.EquipAmuret);
-            Press("Cancel");
+            Press("Cancel", 2);
             Stick("Vertical", -1f, 2);
-            Press("Submit");                       // START
+            Press("Submit", 2);                       // START
             Common.EquipAmuret = Common.SELECT_AMURET.CURE;
             GameDataSaveLoad.HenseiLoad();
             Assert.Equal(Common.SELECT_AMURET.ICE, Common.EquipAmuret);
