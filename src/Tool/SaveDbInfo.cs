@@ -34,8 +34,7 @@ namespace Assets.script.Tool
         #endregion
 
         /// <summary>
-        /// Writes the fields into the current row of the table and saves the table. A level limit
-        /// that is not a number keeps the old one.
+        /// Writes the fields into the current row of the table and saves the table.
         /// </summary>
         public void SaveStart()
         {
@@ -52,11 +51,7 @@ namespace Assets.script.Tool
             {
                 insItem.CommentLv[intIx] = insLvComment[intIx].text;
             }
-            int intLimit;
-            if (int.TryParse(insLvLimit.text, out intLimit))
-            {
-                insItem.LvLimit = intLimit;
-            }
+            insItem.LvLimit = int.Parse(insLvLimit.text);
 
             SaveLoadDatabase.SaveDatabaseInfo(enmAttri, tblWrk);
         }

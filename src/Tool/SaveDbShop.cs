@@ -36,8 +36,7 @@ namespace Assets.script.Tool
         #endregion
 
         /// <summary>
-        /// Writes the fields into the current shop row and saves the shop table. A price, point or
-        /// level limit that is not a number keeps the old value.
+        /// Writes the fields into the current shop row and saves the shop table.
         /// </summary>
         public void SaveStart()
         {
@@ -48,21 +47,10 @@ namespace Assets.script.Tool
             for (int intIx = 0; intIx < insLvComment.Length; intIx++)
             {
                 insItem.Tips[intIx] = insLvComment[intIx].text;
-                int intValue;
-                if (int.TryParse(insLvPrice[intIx].text, out intValue))
-                {
-                    insItem.Price[intIx] = intValue;
-                }
-                if (int.TryParse(insLvPoint[intIx].text, out intValue))
-                {
-                    insItem.Point[intIx] = intValue;
-                }
+                insItem.Price[intIx] = int.Parse(insLvPrice[intIx].text);
+                insItem.Point[intIx] = int.Parse(insLvPoint[intIx].text);
             }
-            int intLimit;
-            if (int.TryParse(insLvLimit.text, out intLimit))
-            {
-                insItem.LvLimit = intLimit;
-            }
+            insItem.LvLimit = int.Parse(insLvLimit.text);
 
             SaveLoadDatabase.SaveDatabaseShop(tblWrk);
         }
