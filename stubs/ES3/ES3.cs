@@ -15,14 +15,6 @@ public static class ES3
         NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowNamedFloatingPointLiterals,
     };
 
-    /// <summary>
-    /// The stand-in's own (not Easy Save's): the folder under which relative paths resolve. Default: the
-    /// environment variable UNITY_STANDIN_SAVE if set, else "SaveData" under the current directory.
-    /// </summary>
-    public static string StandInFolder { get; set; } =
-        Environment.GetEnvironmentVariable("UNITY_STANDIN_SAVE") is string env && env.Length > 0
-            ? env : Path.Combine(Directory.GetCurrentDirectory(), "SaveData");
-
     public static void Save<T>(string key, T value, string filePath)
     {
         string file = Resolve(filePath);
@@ -48,12 +40,8 @@ public static class ES3
 
     public static bool KeyExists(string key, string filePath) => Read(Resolve(filePath))?.ContainsKey(key) == true;
 
-    /// <summary>Backslashes are folder separators (as on Windows); relative paths go under StandInFolder.</summary>
-    private static string Resolve(string filePath)
-    {
-        string path = filePath.Replace('\\', '/');
-        return Path.IsPathRooted(path) ? path : Path.Combine(StandInFolder, path);
-    }
+    /// <summary>Backslashes are folder separators (as on Windows); a relative path is from the current directory.</summary>
+    private static string Resolve(string filePath) => Path.GetFullPath(filePath.Replace('\\', '/'));
 
     private static JsonObject Read(string file) =>
         File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)) as JsonObject : null;
