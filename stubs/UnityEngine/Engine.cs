@@ -419,8 +419,8 @@ namespace UnityEngine
         }
         internal static void Reset()
         {
+            // frameCount goes on: in one process a frame number is never seen twice, as in a run of the engine.
             timeScale = 1f;
-            frameCount = 0;
             time = realtimeSinceStartup = 0f;
         }
     }
