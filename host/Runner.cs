@@ -27,6 +27,8 @@ namespace Host
                 return 2;
             }
             Engine.SceneLoaded += name => twOut.WriteLine($"[frame {Time.frameCount}] scene {name}");
+            // The boot scene reads the save; a start past it does the boot's part first.
+            if (scene != Game.SCENE_LOGO) Assets.script.GameDataSaveLoad.GameDataLoad();
             Engine.LoadSceneNow(scene);
             if (lines == null)
             {

@@ -63,6 +63,19 @@ namespace Tests
         }
 
         [Fact]
+        public void TheHostsStartPastTheBootReadsTheSaveFirst()
+        {
+            ES3.Save("ProgressStage", 2, SavePath);
+            ES3.Save("tblShopCoin", 75, SavePath);
+            Common.ProgressStage = ShopCommon.ShopMoney = Common.Coins = 0;
+            new Runner(System.IO.TextWriter.Null).Run(Game.SCENE_INTER_MISSION, new string[0]);
+            Engine.Step(5);
+            Assert.Equal("75", Shown("ShopMoney"));
+            Assert.Equal(2, ES3.Load<int>("ProgressStage", SavePath));
+            NoExceptions();
+        }
+
+        [Fact]
         public void BrowsePicksOpenStagesAndSwitchesToTheSummonList()
         {
             Open(3, 1);
