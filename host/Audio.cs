@@ -1,5 +1,5 @@
 // The "AudioPlayer" prefab that AudioMake (on every main camera) creates: the channel layout AudioControler reads;
-// and the Audio scene: a stage's sound as its scene holds it.
+// the Audio scene: a stage's sound as its scene holds it; and the one mixer asset.
 using Assets.script;
 using Assets.script.Audio;
 using UnityEngine;
@@ -36,10 +36,7 @@ namespace Host
         /// </summary>
         private static void BuildAudio()
         {
-            StageBgm bgm = MakeSceneCamera(10f).gameObject.AddComponent<StageBgm>();
-            Set(bgm, "adcIntro", Resources.Load<AudioClip>("Sound/Stage_Intro"));
-            Set(bgm, "adcLoop", Resources.Load<AudioClip>("Sound/Stage_Loop"));
-            Set(Make("AudioMixser", null, typeof(StartAudioMixserSet)).GetComponent<StartAudioMixserSet>(), "insAudioMixser", new AudioMixer("AudioMixer"));
+            MakeStageSound(MakeSceneCamera(10f), "Sound/Stage_Intro", "Sound/Stage_Loop");
             Make("Writer", null, typeof(AudioSource), typeof(WriterAudio2));
             MakeEventSe("EventSe", new Vector3(4f, 0f, 0f));
             MakeEventSe("EventSeFar", new Vector3(40f, 0f, 0f));
@@ -51,6 +48,18 @@ namespace Host
             GameObject obj = Make(name, null, typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource), typeof(AudioEventPlay));
             obj.transform.position = position;
             Set(obj.GetComponent<AudioEventPlay>(), "adcAnimEvSe", Resources.Load<AudioClip>("Sound/" + name));
+        }
+
+        /// <summary>The game's one mixer asset: every scene that refers to it gets the same object.</summary>
+        public static AudioMixer Mixer => Resources.Load<AudioMixer>("AudioMixer");
+
+        /// <summary>A stage's sound: StageBgm on the main camera (an intro, then the loop) and StartAudioMixserSet on the mixer.</summary>
+        private static void MakeStageSound(Camera cam, string intro, string loop)
+        {
+            StageBgm bgm = cam.gameObject.AddComponent<StageBgm>();
+            Set(bgm, "adcIntro", Resources.Load<AudioClip>(intro));
+            Set(bgm, "adcLoop", Resources.Load<AudioClip>(loop));
+            Set(Make("AudioMixser", null, typeof(StartAudioMixserSet)).GetComponent<StartAudioMixserSet>(), "insAudioMixser", Mixer);
         }
 
         /// <summary>Children with an AudioSource each, under the parent.</summary>

@@ -3,7 +3,6 @@
 using Assets.script.Option;
 using Assets.script.UI;
 using UnityEngine;
-using UnityEngine.Audio;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -42,7 +41,7 @@ namespace Host
             // The cursor starts on the first row (MASTER), where the parent's index starts.
             cursol.position = rows[0].position;
             cursol.sizeDelta = rows[0].sizeDelta;
-            Set(parent, "insAudioMixser", new AudioMixer("Mixer"));
+            Set(parent, "insAudioMixser", Mixer);
             Set(parent, "tblRectTargetObj", rows);
             Set(parent, "rectCursol", cursol);
         }
@@ -63,6 +62,8 @@ namespace Host
             Set(slide, "enmVolType", type);
             Set(slide, "insUI_OptionParent", parent);
             Set(slide, "insText", percent);
+            // SE, BGS and Voice play a sample when they change.
+            if (type >= UI_OptionParent.VOLUME_TYPE.SE) Set(slide, "insPlayAudioClip", Resources.Load<AudioClip>("Sound\\Option_" + name));
             return OptionRowSize(row, 600f);
         }
 

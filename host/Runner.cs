@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Audio;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -158,6 +159,10 @@ namespace Host
                     if (shown != null) lines.Add($"{path}: {shown}");
                 }
             }
+            // What the options and the stages set on the mixer, in dB.
+            AudioMixer mixer = Game.Mixer;
+            if (mixer.StandInValues.Count > 0)
+                lines.Add($"{mixer.name}: " + string.Join(", ", mixer.StandInValues.Select(v => string.Format(CultureInfo.InvariantCulture, "{0} {1:0.##} dB", v.Key, v.Value))));
             return lines;
         }
 

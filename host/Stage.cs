@@ -1,5 +1,5 @@
 // The survivor stages "Stage1".."Stage5" (Stage4 the boss stage): the battle scene as its scene file holds it
-// (InitLoad, the main camera with its walls and the spawn director, the floor, the player with its fourteen generators,
+// (InitLoad, the main camera with its walls, the spawn director and the stage's music, the floor, the player with its fourteen generators,
 // amulets and summons, the pools, the canvas with the reticle, battle buttons, on-screen pad and boss gauge) and the prefabs
 // the battle code loads or holds (enemies, shots, items, chest, damage effect and pop-up, attack objects, boss).
 using System;
@@ -82,7 +82,7 @@ namespace Host
             foreach (string scene in dicStages.Keys)
             {
                 StageSetting setting = dicStages[scene];
-                Engine.RegisterScene(scene, () => BuildStage(setting));
+                Engine.RegisterScene(scene, () => BuildStage(scene, setting));
             }
             Engine.RegisterPrefab(PRE_POPUP, () => StPopUp());
             Engine.RegisterPrefab("obj\\DamegeEffect", () =>
@@ -137,12 +137,13 @@ namespace Host
         }
 
         /// <summary>One survivor stage.</summary>
-        private static void BuildStage(StageSetting setting)
+        private static void BuildStage(string scene, StageSetting setting)
         {
             Make("InitLoad", null, typeof(InitLoad));
 
             // The main camera follows the player; it holds the four walls and the spawn director around the view.
             Camera cam = MakeSceneCamera(20f);
+            MakeStageSound(cam, "Bgm\\" + scene + "_Intro", "Bgm\\" + scene + "_Loop");
             var walls = new GameObject[4];
             string[] sides = { "Left", "Right", "Up", "Down" };
             Vector3[] pos = { new Vector3(-STAGE_HALF, CHARA_Y, 0f), new Vector3(STAGE_HALF, CHARA_Y, 0f), new Vector3(0f, CHARA_Y, STAGE_HALF), new Vector3(0f, CHARA_Y, -STAGE_HALF) };

@@ -44,6 +44,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AStagePlaysItsOwnMusicOnTheMixerThatTheOptionsSet()
+        {
+            UI_OptionParent.BgmVolume = 40;
+            GameDataSaveLoad.AudioSettingSave();
+            Start("Stage1");
+            Assert.Contains("Bgm\\Stage1_Intro", Heard());
+            Game.Mixer.GetFloat("VolumeBgm", out float bgm);
+            Assert.Equal(-12f, bgm);
+            NoExceptions();
+        }
+
+        [Fact]
         public void AudioMakePlaysFadesStopsAndMutesTheTracks()
         {
             Start(Game.SCENE_AUDIO);

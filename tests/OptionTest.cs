@@ -78,6 +78,10 @@ namespace Tests
             Assert.Equal(60f, UI_OptionParent.BgmVolume);
             Assert.Equal(-8f, Mixer("VolumeBgm"), 3);
             Assert.Equal("60%", GameObject.Find("Percent_Bgm").GetComponent<Text>().text);
+            // The SE slider plays its sample when it changes.
+            Pad("Vertical", -1f);
+            Pad("Horizontal", -1f);
+            Assert.Contains(Runner.ScreenLines(), l => l.StartsWith("Main Camera/AudioPlayer/SE/") && l.Contains("sound Sound\\Option_Se"));
             NoExceptions();
         }
 

@@ -197,5 +197,8 @@ namespace UnityEngine.Audio
 
         /// <summary>Whether a value was set under that name, and the value.</summary>
         public bool GetFloat(string name, out float value) => dicParams.TryGetValue(name, out value);
+
+        /// <summary>Stand-in only: every value set, by name.</summary>
+        public IReadOnlyDictionary<string, float> StandInValues => dicParams;
     }
 }
