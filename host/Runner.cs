@@ -172,15 +172,22 @@ namespace Host
         {
             Vector3 p = com.transform.position;
             string at = string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", p.x, p.y, p.z);
+            // A UI element: its place on the screen in pixels, and its scale where it is not 1.
+            Vector3 scale = com.transform.lossyScale;
+            string ui = string.Format(CultureInfo.InvariantCulture, " at ({0:0.##}, {1:0.##})", p.x, p.y)
+                + (scale.x != 1f || scale.y != 1f ? string.Format(CultureInfo.InvariantCulture, " scale ({0:0.##}, {1:0.##})", scale.x, scale.y) : "");
             switch (com)
             {
-                case Text t when t.enabled: return $"text \"{t.text}\"";
-                case Image i when i.enabled && i.color.a > 0f: return $"image {(i.sprite ? i.sprite.name : "(none)")}" + (i.fillAmount < 1f ? $" fill {i.fillAmount:0.##}" : "");
+                case Camera c when c == Camera.main: return $"camera at {at}";
+                case Text t when t.enabled: return $"text \"{t.text}\"" + ui;
+                case Image i when i.enabled && i.color.a > 0f: return $"image {(i.sprite ? i.sprite.name : "(none)")}" + (i.fillAmount < 1f ? $" fill {i.fillAmount:0.##}" : "") + ui;
                 case Slider s when s.enabled: return $"slider {s.value:0.##}";
                 case Toggle g when g.enabled: return $"toggle {(g.isOn ? "on" : "off")}";
                 case InputField f when f.enabled: return $"input \"{f.text}\"";
                 case SpriteRenderer r when r.enabled: return $"sprite {(r.sprite ? r.sprite.name : "(none)")} at {at}";
                 case LineRenderer l when l.enabled && l.positionCount > 0: return $"line of {l.positionCount} points around {at}";
+                case Renderer r when r.enabled && r.sharedMaterial != null && r.sharedMaterial.mainTextureScale != new Vector2(1f, 1f):
+                    return string.Format(CultureInfo.InvariantCulture, "tiling ({0:0.##}, {1:0.##})", r.sharedMaterial.mainTextureScale.x, r.sharedMaterial.mainTextureScale.y);
                 case AudioSource a when a.isPlaying && !a.mute: return $"sound {(a.clip ? a.clip.name : a.StandInLastOneShot)} volume {a.volume:0.##} time {a.time:0.##}";
             }
             return null;
