@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Assets;
 using Assets.script.Shop;
+using Assets.script.Enemy_Character;
 
 
 namespace Assets.script
@@ -18,6 +19,17 @@ namespace Assets.script
         /// Static flag, so its value persists across scene loads until set again.
         /// </summary>
         public static bool isConstBoss = false;
+
+        /// <summary>
+        /// ステージクリアコマンドの残りフレーム（0:停止中）
+        /// </summary>
+        private static int intConstClearWait = 0;
+
+        /// <summary>
+        /// A second: a blow waits out an enemy's invulnerable and damage frames (10 each), then its fall
+        /// (about 25 frames) drops its items, before the stage is cleared.
+        /// </summary>
+        private const int CONST_CLEAR_WAIT = 60;
 
         #endregion
 
@@ -53,13 +65,37 @@ namespace Assets.script
 
         /// <summary>
         /// ステージクリアコマンド(改造コマンド)
+        /// F3: for CONST_CLEAR_WAIT frames every enemy still standing takes a blow of its whole HP through its
+        /// own damage path (a boss's fall clears the stage as in play); then the stage is cleared.
         /// </summary>
         public static void ConstStageClear()
         {
+            if (Input.GetKeyDown(KeyCode.F3))
+                intConstClearWait = CONST_CLEAR_WAIT;
+
+            if (intConstClearWait == 0)
+                return;
+
+            foreach (GameObject objEnemy in GameObject.FindGameObjectsWithTag("Enemy"))
+            {
+                Enemy insEnemy = objEnemy.GetComponent<Enemy>();
+                if (insEnemy.NowHp > 0)
+                    insEnemy.DamegeProc(insEnemy.NowHp);
+            }
+
+            intConstClearWait--;
+            if (intConstClearWait == 0)
+                Common.g_GameState = Common.GAME_STATE.STAGE_CLEAR;
         }
 
+        /// <summary>
+        /// ボス出現コマンド(改造コマンド)
+        /// F4: the stage's boss comes at once.
+        /// </summary>
         public static void ConstBossSet()
-        {          
+        {
+            if (Input.GetKeyDown(KeyCode.F4))
+                isConstBoss = true;
         }
 
         /// <summary>

@@ -29,6 +29,7 @@ namespace Tests
             Common.intRezarecCount = 0;
             ShopCommon.ShopDetail = new int[ShopCommon.ShopDetail.Length];
             UI_AimingMove.isInAmyuretSamon = false;
+            Debugtest.isConstBoss = false;
             Start(scene);
             return GameObject.Find("Player").GetComponent<Player>();
         }
@@ -199,6 +200,26 @@ namespace Tests
             boss.DamegeProc(1000);
             Engine.Step(60);
             Assert.Equal(Common.GAME_STATE.STAGE_CLEAR, Common.g_GameState);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void TheDebugKeysBringTheBossAndFellItWhichClearsTheStage()
+        {
+            Open("Stage4");
+            Input.SetKey(KeyCode.F4, true);
+            Engine.Step(3);
+            Input.SetKey(KeyCode.F4, false);
+            BossEnemy boss = Object.FindObjectOfType<BossEnemy>();
+            Assert.NotNull(GameObject.Find("BossHp"));
+            Input.SetKey(KeyCode.F3, true);
+            Engine.Step(50);
+            Input.SetKey(KeyCode.F3, false);
+            Assert.False(boss.gameObject.activeSelf);
+            Assert.Equal(Common.GAME_STATE.STAGE_CLEAR, Common.g_GameState);
+            Engine.Step(20);
+            Assert.NotNull(GameObject.Find("UI_StgClear(Clone)"));
+            Debugtest.isConstBoss = false;
             NoExceptions();
         }
 
