@@ -76,15 +76,30 @@ namespace Tests
             Fire("Main Camera", "StopBgm");
             Engine.Step(1);
             Assert.DoesNotContain("Sound/Stage_Loop", Heard());
+            // The fade ends near 0: music played after it keeps its volume.
+            Engine.Step(150);
+            Audio.PlayBgm(Clip("Sound/Boss"));
+            Engine.Step(30);
+            Assert.Equal(1f, Src("BGM/Loop").volume);
 
-            // A fade never quite reaches its volume, so it goes on until the scene ends: the next scene fades in.
+            // Music played over the next scene's intro stops the intro.
+            Start(Game.SCENE_AUDIO);
+            Audio.PlayBgm(Clip("Sound/Boss"));
+            Engine.Step(60);
+            Assert.Equal(new[] { "Sound/Boss" }, Heard());
+
+            // So does a fade in, which ends near its volume, so a volume set after it holds.
             // No animation event can call FadeInBgm (three parameters): it is called as a script would.
             Start(Game.SCENE_AUDIO);
-            Audio.FadeInBgm(Clip("Sound/Boss"), 0.1f, 0.8f);
+            Audio.FadeInBgm(Clip("Sound/Boss"), 0.03f, 1f);
             Engine.Step(1);
-            Assert.InRange(Src("BGM/Loop").volume, 0.1f, 0.2f);
-            Engine.Step(60);
-            Assert.Equal(0.8f, Src("BGM/Loop").volume, 2);
+            Assert.Equal(new[] { "Sound/Boss" }, Heard());
+            Assert.InRange(Src("BGM/Loop").volume, 0.05f, 0.07f);
+            Engine.Step(300);
+            Assert.Equal(1f, Src("BGM/Loop").volume, 2);
+            Audio.VolumeChangeBgm(0.5f);
+            Engine.Step(1);
+            Assert.Equal(0.5f, Src("BGM/Loop").volume);
             NoExceptions();
         }
 
@@ -150,13 +165,14 @@ namespace Tests
             Start(Game.SCENE_AUDIO);
             Audio.VolumeChangeBgm(0.8f);
             Audio.PlayBgs(Clip("Sound/Rain"));
+            // Each track is lowered from its own volume and gets it back.
             foreach (VOICE id in new[] { VOICE.GENERAL, VOICE.PLAYER, VOICE.ENEMY })
             {
                 Audio.PlayVoice(Clip("Sound/Voice"), true, id);
                 Engine.Step(1);
-                Assert.Equal((0.4f, 0.4f), (Src("BGM/Loop").volume, Src("BGS/BGS").volume));
+                Assert.Equal((0.4f, 0.5f), (Src("BGM/Loop").volume, Src("BGS/BGS").volume));
                 Engine.Step(181);
-                Assert.Equal((0.8f, 0.8f), (Src("BGM/Loop").volume, Src("BGS/BGS").volume));
+                Assert.Equal((0.8f, 1f), (Src("BGM/Loop").volume, Src("BGS/BGS").volume));
             }
 
             // A looping voice is no voice line: it lowers nothing, and goes on until stopped.

@@ -64,6 +64,19 @@ namespace Tests
             Assert.Equal(Vector3.zero, CursolOn("Title"));
             Point("Slider_Voice");
             Assert.Equal(Vector3.zero, CursolOn("VoiceVolume"));
+
+            // A second input in the frame the cursor leaves its row does nothing there: down and right from Voice,
+            // then up and confirm from the big-message toggle.
+            Input.SetAxis("Horizontal", 1f);
+            Pad("Vertical", -1f);
+            Input.SetAxis("Horizontal", 0f);
+            Assert.Equal(Vector3.zero, CursolOn("BigMessage"));
+            bool isOn = GameObject.Find("Toggle_BigMessage").GetComponent<Toggle>().isOn;
+            Input.SetButton("Submit", true);
+            Pad("Vertical", 1f);
+            Input.SetButton("Submit", false);
+            Assert.Equal(Vector3.zero, CursolOn("VoiceVolume"));
+            Assert.Equal(isOn, GameObject.Find("Toggle_BigMessage").GetComponent<Toggle>().isOn);
             NoExceptions();
         }
 

@@ -73,6 +73,10 @@ namespace Assets.script.Audio
 		/// </summary>
 		private AudioSource[] tblAdcSeTrack = new AudioSource[(int)SE_TRACK.MAX];
 		private float fBgmOriginalVolume = 1f;
+		/// <summary>
+		/// Each track's own volume from before a voice lowered it, indexed like tblAds up to VOICE.
+		/// </summary>
+		private float[] tblVolumeBeforeVoice = new float[(int)AUDIO_INFO.VOICE];
 
 		private static AudioClip adcPlayClipBgm;
 		private static float fSaveClipPlayPos;
@@ -142,10 +146,17 @@ namespace Assets.script.Audio
 
         /// <summary>
         /// Single-part BGM. If the clip equals the one saved by SaveAudioClipPos, it resumes from
-        /// the saved position and clears the save.
+        /// the saved position and clears the save. An intro still playing is stopped with its wait.
         /// </summary>
         public void PlayBgm( AudioClip adcloop )
 		{
+			if(corBgmIntro != null)
+			{
+				StopCoroutine(corBgmIntro);
+				corBgmIntro = null;
+			}
+			tblAds[(int)AUDIO_INFO.BGM_INTRO].Stop();
+
             fBgmOriginalVolume = 1;
             tblAds[(int)AUDIO_INFO.BGM_LOOP].volume = 1;
 
@@ -239,7 +250,7 @@ namespace Assets.script.Audio
 		//BGMのボリュームをフェードアウトを除いてその場で変更						
 		public void VolumeChangeBGM( float fBgmVolume=1f )
 		{
-			// Remembered so halving, recovery and voice ducking scale from this value.
+			// Remembered so halving and recovery scale from this value.
 			fBgmOriginalVolume = fBgmVolume;
 			tblAds[(int)AUDIO_INFO.BGM_LOOP].volume = fBgmVolume;
 			tblAds[(int)AUDIO_INFO.BGM_INTRO].volume = fBgmVolume;
@@ -269,13 +280,22 @@ namespace Assets.script.Audio
 
 		private System.Collections.IEnumerator BgmFadeIn( AudioClip adcPlayMusic, float fFadeInTime, float fVolume )
 		{
+			// An intro still playing is stopped with its wait, as PlayBgm does.
+			if(corBgmIntro != null)
+			{
+				StopCoroutine(corBgmIntro);
+				corBgmIntro = null;
+			}
+			tblAds[(int)AUDIO_INFO.BGM_INTRO].Stop();
+
             tblAds [(int)AUDIO_INFO.BGM_LOOP].clip = adcPlayMusic;
             tblAds [(int)AUDIO_INFO.BGM_LOOP].Play ();
             tblAds[(int)AUDIO_INFO.BGM_LOOP].volume = 0;
 
             // Lerp moves by fFadeInTime of the remaining gap each frame, so a bigger value fades
-            // faster; the default 0.03 closes 3% per frame.
-            while (tblAds[(int)AUDIO_INFO.BGM_LOOP].volume != fVolume)
+            // faster; the default 0.03 closes 3% per frame. The gap never closes exactly, so the
+            // fade ends within 0.001 of the volume, which a source keeps within 0..1.
+            while (Mathf.Abs(tblAds[(int)AUDIO_INFO.BGM_LOOP].volume - Mathf.Clamp01(fVolume)) > 0.001f)
             {
                 tblAds[(int)AUDIO_INFO.BGM_LOOP].volume = Mathf.Lerp(tblAds[(int)AUDIO_INFO.BGM_LOOP].volume, fVolume, fFadeInTime);
                 yield return null;
@@ -292,8 +312,9 @@ namespace Assets.script.Audio
 
 		private System.Collections.IEnumerator BgmFadeOut()
 		{
-            // Stops once either source reaches 0, not both.
-            while (tblAds[(int)AUDIO_INFO.BGM_LOOP].volume != 0 && tblAds[(int)AUDIO_INFO.BGM_INTRO].volume != 0)
+            // Stops once either source is within 0.001 of 0, not both; the lerp never reaches 0
+            // exactly.
+            while (tblAds[(int)AUDIO_INFO.BGM_LOOP].volume > 0.001f && tblAds[(int)AUDIO_INFO.BGM_INTRO].volume > 0.001f)
             {
                 // Each frame takes 5% off the remaining volume, e.g. 1.0 to 0.95 to 0.9025.
                 tblAds[(int)AUDIO_INFO.BGM_LOOP].volume = Mathf.Lerp(tblAds[(int)AUDIO_INFO.BGM_LOOP].volume, 0, 0.05f);
@@ -623,7 +644,8 @@ namespace Assets.script.Audio
             //BGMとSEとBGSとBGS２とメインSEを下げます。
             for (int i = 0; i < (int)AUDIO_INFO.VOICE; i++)
             {
-                tblAds[i].volume = fBgmOriginalVolume * 0.5f;
+                tblVolumeBeforeVoice[i] = tblAds[i].volume;
+                tblAds[i].volume = tblVolumeBeforeVoice[i] * 0.5f;
             }
         }
 
@@ -633,7 +655,7 @@ namespace Assets.script.Audio
             //BGMとSEとBGSとBGS２とメインSEを戻します。
             for (int i = 0; i < (int)AUDIO_INFO.VOICE; i++)
             {
-                tblAds[i].volume = fBgmOriginalVolume;
+                tblAds[i].volume = tblVolumeBeforeVoice[i];
             }
         }
 

@@ -48,10 +48,13 @@ namespace Assets.script.Option
         private void Awake()
         {
             // myText is replaced only when this object has a Text component; otherwise the
-            // serialized value stays.
+            // serialized value stays. The event trigger is the text's, wherever the text is.
             if (GetComponent<Text>() != null)
             {
                 myText = GetComponent<Text>();
+            }//if.e
+            if (myText != null)
+            {
                 myEvent = myText.GetComponent<EventTrigger>();
             }//if.e
 
@@ -77,7 +80,7 @@ namespace Assets.script.Option
         void Update()
         {
             // Mirrors the text's visibility onto its EventTrigger, so hidden options cannot be
-            // hovered or clicked. If myEvent is null this throws.
+            // hovered or clicked. A text with no EventTrigger makes this throw.
             if (myText != null)
             {
                 if (!myText.enabled)

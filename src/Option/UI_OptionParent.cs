@@ -168,8 +168,9 @@ namespace Assets.script.Option
                     TglCursolInput();
 
                     // The confirm press is handled after the cursor move in the same frame, so it
-                    // acts on the row the cursor has just moved to.
-                    if (PadKeyInput.ConfirmButtonPush()) {
+                    // acts on the toggle the cursor has just moved to, and on none once it has left
+                    // the row.
+                    if (PadKeyInput.ConfirmButtonPush() && enmIndexNo >= OPTION_INDEX.BIG_WINDOW && enmIndexNo <= OPTION_INDEX.FULL_SCREEN) {
                         TglSelect();
                     }
 
@@ -181,8 +182,9 @@ namespace Assets.script.Option
                     CloseCursolInput();
 
                     // The audio settings are saved before any scene change, so they are stored
-                    // even when the game quits.
-                    if (PadKeyInput.ConfirmButtonPush()) {
+                    // even when the game quits. A confirm in the frame the cursor goes up to the
+                    // toggles does nothing.
+                    if (PadKeyInput.ConfirmButtonPush() && enmIndexNo >= OPTION_INDEX.CLOSE) {
                         // セーブ
                         GameDataSaveLoad.AudioSettingSave();
                         insAudioMake.StopBgs();
@@ -229,7 +231,8 @@ namespace Assets.script.Option
             }
 
             // Xに入力があったら
-            if (fXTmp != 0) {
+            // A diagonal press that has just taken the cursor down to the toggles moves no slider.
+            if (fXTmp != 0 && enmIndexNo <= OPTION_INDEX.VOICE) {
                 UI_OptionVolumeSlide    insSlideTmp     = tblRectTargetObj[(int)enmIndexNo].GetChild(0).GetChild(0).transform.GetComponent<UI_OptionVolumeSlide>();
                 float                   fVolumeTmp      = insSlideTmp.SliderValue;
                 // Example: a slider at 80 with one right press gives 100; with one left press it
@@ -276,6 +279,9 @@ namespace Assets.script.Option
                 if (intIndexTmp > (int)OPTION_INDEX.FULL_SCREEN) {
                     intIndexTmp = (int)OPTION_INDEX.FULL_SCREEN;
                 }
+                if (intIndexTmp < (int)OPTION_INDEX.BIG_WINDOW) {
+                    intIndexTmp = (int)OPTION_INDEX.BIG_WINDOW;
+                }
 
                 // 代入
                 enmIndexNo = (OPTION_INDEX)(intIndexTmp);
@@ -306,6 +312,9 @@ namespace Assets.script.Option
                 // 範囲チェック
                 if (intIndexTmp > (int)OPTION_INDEX.QUIT) {
                     intIndexTmp = (int)OPTION_INDEX.QUIT;
+                }
+                if (intIndexTmp < (int)OPTION_INDEX.CLOSE) {
+                    intIndexTmp = (int)OPTION_INDEX.CLOSE;
                 }
 
                 // 代入

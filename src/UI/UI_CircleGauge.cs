@@ -168,8 +168,7 @@ namespace Assets.script.UI
             {
                 // 現時点の参照を取る
                 wrkScale = rectParent.localScale;
-                // The shrink loop has no yield, so it runs to completion in this frame and the
-                // shrink is not animated.
+                // Moving 75% of the remaining gap each frame, as the growth does.
                 wrkScale = Vector3.Lerp(wrkScale, targetScale, 0.75f);
                 rectParent.localScale = wrkScale;
 
@@ -180,6 +179,7 @@ namespace Assets.script.UI
                     // 目標値にセットして抜ける
                     break;
                 }
+                yield return null;
             }
             rectParent.localScale = targetScale;
             yield return null;

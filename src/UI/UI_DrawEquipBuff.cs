@@ -5,8 +5,8 @@ using UnityEngine.UI;
 namespace Assets.script.UI
 {
     /// <summary>
-    /// Draws the six buff slots: icons are refreshed when the equipped IDs change, and level texts
-    /// when a buff level changes. 99 means an empty slot.
+    /// Draws the six buff slots: icons and level texts are refreshed when the equipped IDs change,
+    /// and level texts also when a buff level changes. 99 means an empty slot.
     /// </summary>
     public class UI_DrawEquipBuff : MonoBehaviour
     {
@@ -59,8 +59,8 @@ namespace Assets.script.UI
                     {
                         PasiveBuffAdd.AddReviveCount();
                     }
-                    // The cache is updated even when the buff is not equipped, so equipping it
-                    // later shows no level until the level changes again.
+                    // The cache is updated even when the buff is not equipped; equipping it later
+                    // draws its level with the icon.
                     oldBuffLv[i] = ItemLv.tblBuffLv[i];
                 }
             }
@@ -110,6 +110,7 @@ namespace Assets.script.UI
                 for (int i = 0; i < Common.equipBuff.Length; i++)
                 {
                     insImage = objTbl[i].transform.GetChild(CHILD_IMAGE).transform.GetComponent<Image>();
+                    Text txtLv = objTbl[i].transform.GetChild(CHILD_TEXT).transform.GetComponent<Text>();
                     // 99 marks an empty slot and hides its icon.
                     if (Common.equipBuff[i] != 99)
                     {
@@ -128,11 +129,14 @@ namespace Assets.script.UI
                             insPlayer.transform.GetComponent<PlayerDeliveryGenerator>().enabled = true;
                         }
                         insImage.enabled = true;
+                        txtLv.text = "Lv " + ItemLv.tblBuffLv[Common.equipBuff[i]].ToString();
                     }
                     else
                     {
                         insImage.enabled = false;
                     }
+                    // The slot's level goes with its buff, and away when the slot is emptied.
+                    txtLv.enabled = insImage.enabled;
                 }
             }
             DrawLv();

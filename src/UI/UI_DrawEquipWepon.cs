@@ -44,8 +44,8 @@ namespace Assets.script.UI
                             break;
                         }
                     }
-                    // Cached even when the weapon is not equipped, so its text appears only after
-                    // a later level change.
+                    // Cached even when the weapon is not equipped; equipping it later draws its
+                    // level with the icon.
                     oldWeponLv[i] = ItemLv.tblWeponLv[i];
                 }
             }
@@ -94,6 +94,7 @@ namespace Assets.script.UI
                 for (int i = 0; i < Common.equipWepon.Length; i++)
                 {
                     insImage = objTbl[i].transform.GetChild(CHILD_IMAGE).transform.GetComponent<Image>();
+                    Text txtLv = objTbl[i].transform.GetChild(CHILD_TEXT).transform.GetComponent<Text>();
                     if (Common.equipWepon[i] != 99)
                     {
                         //------------------
@@ -105,11 +106,14 @@ namespace Assets.script.UI
                         insPlayer.WeponEquipEnable((ItemLv.WEPON_ID)Common.equipWepon[i]);
 
                         insImage.enabled = true;
+                        txtLv.text = "Lv " + ItemLv.tblWeponLv[Common.equipWepon[i]].ToString();
                     }
                     else
                     {
                         insImage.enabled = false;
                     }
+                    // The slot's level goes with its weapon, and away when the slot is emptied.
+                    txtLv.enabled = insImage.enabled;
                 }
             }
             DrawLv();

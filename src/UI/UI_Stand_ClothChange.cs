@@ -129,12 +129,13 @@ namespace Assets.script.UI
             imgMyImage.transform.localRotation = Quaternion.Euler(0, 0, 0);
             while (true)
             {
-                Vector3 wrkPos = myTran.transform.position;
+                // fLeft is a local x, as InWordNya uses it.
+                Vector3 wrkPos = myTran.transform.localPosition;
                 wrkPos.x = Mathf.Lerp(wrkPos.x, fLeft, 0.1f);
-                myTran.transform.position = wrkPos;
-                Debug.Log(myTran.transform.position);
+                myTran.transform.localPosition = wrkPos;
+                Debug.Log(myTran.transform.localPosition);
                 // Stops once within one unit of fLeft.
-                if(myTran.transform.position.x < fLeft + 1.0f)
+                if(myTran.transform.localPosition.x < fLeft + 1.0f)
                 {
                     wrkPos.x = fLeft;
                     break;

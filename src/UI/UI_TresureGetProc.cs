@@ -79,7 +79,7 @@ namespace Assets.script.UI
             int intWrkCoins = UnityEngine.Random.Range(60, 161);
             intWrkCoins = Mathf.FloorToInt( intWrkCoins * ShopCommon.ShopBuff_Coin);
             objOpenWindow.SetActive(false);
-            int intPersent=PasiveBuffAdd.BuffLuckUp(2);
+            int intPersent=PasiveBuffAdd.BuffLuckUp(intRarePersent);
             // Range(0,101) yields 0 to 100, and the check is <=, so a chance of 2 passes on 0, 1
             // or 2, which is 3 out of 101.
             if (UnityEngine.Random.Range(0,101)<=intPersent)

@@ -193,8 +193,8 @@ namespace Assets.script.UI
 
         private void Start()
         {
-            // Casting a float in [0,2) truncates to 0 or 1, giving each category about equal odds.
-            Database.ITEM_ATTRI enmIndex = (Database.ITEM_ATTRI)UnityEngine.Random.Range(0f, 2f);
+            // The int range leaves out its upper bound, so this is 0 or 1 with equal odds.
+            Database.ITEM_ATTRI enmIndex = (Database.ITEM_ATTRI)UnityEngine.Random.Range(0, 2);
 
             // If the rolled category is fully maxed the other one is used; if both are maxed
             // NormalItemSet would loop forever looking for a pick.

@@ -17,8 +17,8 @@ namespace Assets.script.UI_Title_Logo
         #region エディタ上から設定するメンバー
         [Header("----ボタン操作音設定----")]
         //　※SEはAudioMakerクラスのPlaySeメソッドで再生する。
-        protected AudioClip adcConfirmSe;                      // 決定音データ
-        protected AudioClip adcSelectSe;                       // カーソル音データ
+        [SerializeField] protected AudioClip adcConfirmSe;                      // 決定音データ
+        [SerializeField] protected AudioClip adcSelectSe;                       // カーソル音データ
         #endregion
 
         private AudioClip adcDummy;                     // ダミーサウンド
