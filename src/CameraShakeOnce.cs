@@ -4,14 +4,16 @@ using System.Collections;
 public class CameraShakeOnce : MonoBehaviour
 {
     private Coroutine shakeCoroutine;
+    private Vector3 originalPos;
 
     public void Shake(float power = 0.25f, float duration = 0.15f)
     {
         // Stopping a running shake before starting another keeps only one coroutine writing the
-        // position.
+        // position; y goes back to where the stopped one started, so the new one starts from there.
         if (shakeCoroutine != null)
         {
             StopCoroutine(shakeCoroutine);
+            transform.localPosition = new Vector3(transform.localPosition.x, originalPos.y, transform.localPosition.z);
         }
         shakeCoroutine = StartCoroutine(ShakeCoroutine(power, duration));
     }
@@ -19,7 +21,7 @@ public class CameraShakeOnce : MonoBehaviour
     private IEnumerator ShakeCoroutine(float power, float duration)
     {
         float elapsed = 0f;
-        Vector3 originalPos = transform.localPosition;
+        originalPos = transform.localPosition;
         Vector3 Vec3Wrk = new Vector3();
 
         while (elapsed < duration)

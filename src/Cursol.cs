@@ -58,10 +58,11 @@ namespace Assets.script
 
             }else if(Input.GetMouseButtonDown(1) && isClick)
             {
-                // Right-clicking after the selected object has been destroyed leaves isClick true.
+                // A right click frees the selection even when the selected object has been
+                // destroyed, so a left click can select again.
+                isClick = false;
                 if(insPlayerControl != null)
                 {
-                    isClick = false;
                     insPlayerControl.CharacterUnSelected();
 
                 }

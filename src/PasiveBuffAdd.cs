@@ -63,11 +63,11 @@ namespace Assets.script
         /// </summary>
         public static int BuffExpUp(int intExp)
         {
-            //       基礎経験値 × (1 + レベル×20％の切り捨て)
-            float addexp = intExp * (1 + Mathf.FloorToInt(ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.EXP_UP] * 0.2f));
+            //       基礎経験値 × (1 + レベル×20％)、切り捨て
+            float addexp = intExp * (1 + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.EXP_UP] * 0.2f);
 
-            // The shop rate is added as a fraction of the buffed value, for example 100 × (1 +
-            // floor(5 × 0.2)) = 200, and with a rate of 0.1 it becomes 220.
+            // The shop rate is added as a fraction of the buffed value, and the total is floored,
+            // for example 100 × (1 + 1 × 0.2) = 120, and with a rate of 0.1 it becomes 132.
             return Mathf.FloorToInt(addexp + (addexp * ShopCommon.ShopBuff_Exp)); 
         }
 

@@ -17,6 +17,7 @@ public class PlayerControl : MonoBehaviour
     private float fMoveSpeed = 100;
     private int intSegment = 100;
     private LineRenderer insLineRenderer;
+    private Material matLine;
     private Vector2 vec2CircleCenter = Vector2.zero; // 円の中心
     private bool isSelected;
 
@@ -52,7 +53,12 @@ public class PlayerControl : MonoBehaviour
         // With loop on, 100 points close the circle.
         insLineRenderer.positionCount = intSegment;
         //マテリアル設定
-        insLineRenderer.material = new Material(Shader.Find("Sprites/Default"));
+        // Made on the first selection and kept for the next ones.
+        if (matLine == null)
+        {
+            matLine = new Material(Shader.Find("Sprites/Default"));
+        }
+        insLineRenderer.material = matLine;
         //カラー設定
         insLineRenderer.startColor = Color.blue;
         insLineRenderer.endColor = Color.blue;
@@ -134,8 +140,8 @@ public class PlayerControl : MonoBehaviour
             vec3CameraPos.x = Mathf.Lerp(vec3CameraPos.x,transform.position.x,0.02f);
             vec3CameraPos.z = Mathf.Lerp(vec3CameraPos.z, transform.position.z, 0.02f);
             Camera.main.transform.position = vec3CameraPos;
-            if(vec3CameraPos.x < transform.position.x - 0.001f && vec3CameraPos.x > transform.position.x + 0.001f
-               && vec3CameraPos.z < transform.position.z - 0.001f && vec3CameraPos.z > transform.position.z + 0.001f)
+            if(vec3CameraPos.x > transform.position.x - 0.001f && vec3CameraPos.x < transform.position.x + 0.001f
+               && vec3CameraPos.z > transform.position.z - 0.001f && vec3CameraPos.z < transform.position.z + 0.001f)
             {
                 break;
             }

@@ -46,9 +46,9 @@ namespace Assets.script
         /// </summary>
         public static void AllHOpen()
         {            
-            // Sets every flag from OP_DEMO to the end of the enum, so anything declared before
-            // OP_DEMO stays unchanged. It then saves them.
-            for (int i = (int)GAME_SWITCH_NO.OP_DEMO; i < (int)GAME_SWITCH_NO.MAX; i++)
+            // Sets every flag from OP_DEMO to SH4_BOSS_H_DEMO, so anything declared before OP_DEMO
+            // and the unlocks after it (shooting, summon skill) stay unchanged. It then saves them.
+            for (int i = (int)GAME_SWITCH_NO.OP_DEMO; i < (int)GAME_SWITCH_NO.OPEN_SHOTIONG; i++)
             {
                 GameSwitch[i] = true;
             }

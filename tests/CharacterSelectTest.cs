@@ -50,6 +50,13 @@ namespace Tests
             ClickAt(GameObject.Find("Chara_B"), 0);
             Assert.True(GameObject.Find("Chara_A").GetComponent<PlayerControl>().GetPlayerSelect);
             Assert.False(GameObject.Find("Chara_B").GetComponent<PlayerControl>().GetPlayerSelect);
+
+            // The selected one gone, a right click frees the selection for another.
+            Object.Destroy(GameObject.Find("Chara_A"));
+            Engine.Step(1);
+            ClickAt(GameObject.Find("Chara_B"), 1);
+            ClickAt(GameObject.Find("Chara_B"), 0);
+            Assert.True(GameObject.Find("Chara_B").GetComponent<PlayerControl>().GetPlayerSelect);
             NoExceptions();
         }
     }

@@ -65,7 +65,8 @@ namespace Tests
             y = cam.position.y;
             Engine.Step(5);
             Assert.Equal(y, cam.position.y);
-            Assert.InRange(y, 19.5f, 20.5f);
+            // Back where the first one started.
+            Assert.Equal(20f, y);
             NoExceptions();
         }
 

@@ -56,6 +56,13 @@ namespace Tests
             Assert.Equal((int)(10 * ShopCommon.ShopBuff_Coin), Common.Coins);
             Assert.Equal(50 + Mathf.FloorToInt(100 * (0.15f + ShopCommon.ShopBuff_AddRecovery)), player.NowHp);
             Assert.Equal(Common.Coins.ToString(), Txt("Coin"));
+
+            // One level of the buff already adds its 20%.
+            ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.EXP_UP] = 1;
+            int intExp = Common.Exp;
+            Drop("obj\\ItemExp_1", player.transform.position + new Vector3(2.5f, 0f, 0f));
+            Engine.Step(20);
+            Assert.Equal(intExp + Mathf.FloorToInt(6f + 6f * ShopCommon.ShopBuff_Exp), Common.Exp);
             NoExceptions();
         }
 
@@ -194,9 +201,12 @@ namespace Tests
             Assert.True(GameObject.Find("StandIrastImage").GetComponent<UI_StandIrastDamegeAnimetion>().GetDamegeShake);
             Engine.Step(15);
 
-            // Falling while the boss gauge shows on Stage4 ends in ButEnding.
+            // Fallen, it lies in the costume it wears (AB, below a quarter of its HP); falling while the boss gauge
+            // shows on Stage4 ends in ButEnding.
             player.DamegeProc(player.NowHp);
-            Engine.Step(125);
+            Engine.Step(5);
+            Assert.Equal("sprite\\Player\\プレイヤーダウン_ドット_1", GameObject.Find("Player/Sprite").GetComponent<SpriteRenderer>().sprite.name);
+            Engine.Step(120);
             Press("Submit");
             Engine.Step(65);
             Assert.Equal("ButEnding", Engine.LoadedScenes[0]);

@@ -100,7 +100,7 @@ namespace Tests
             GameDataSaveLoad.GameSwitchLoad();
             Assert.False(clsGameSwitch.GameSwitch[(int)clsGameSwitch.GAME_SWITCH_NO.SV5_BATTLE_DEMO]);
             Assert.True(clsGameSwitch.GameSwitch[(int)clsGameSwitch.GAME_SWITCH_NO.OP_DEMO]);
-            Assert.True(clsGameSwitch.GameSwitch[(int)clsGameSwitch.GAME_SWITCH_NO.OPEN_SAMON_SKILL]);
+            Assert.False(clsGameSwitch.GameSwitch[(int)clsGameSwitch.GAME_SWITCH_NO.OPEN_SAMON_SKILL]);
         }
 
         [Fact]

@@ -295,6 +295,15 @@ namespace Tests
             ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE] = 7;
             Engine.Step(1);
             Assert.Equal(new object[] { 6, 60, 2, 1.5f }, new[] { "intAttackPower", "intDelayTime", "intShootMax", "fSize" }.Select(f => Get(sickle, f)));
+            // ...and the meteor's Lv3 and Lv6 shorten its delay over the lower levels'.
+            var meteo = p.GetComponent<PlayerMeteoGenerator>();
+            p.WeponEquipEnable(ItemLv.WEPON_ID.METEO);
+            ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.METEO] = 3;
+            Engine.Step(1);
+            Assert.Equal(270, Get(meteo, "intDelayTime"));
+            ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.METEO] = 6;
+            Engine.Step(1);
+            Assert.Equal(240, Get(meteo, "intDelayTime"));
 
             // A pool that is all in use gives nothing.
             var pool = GameObject.Find("ObjPool").GetComponent<AttackCreater>();

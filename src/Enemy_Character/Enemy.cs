@@ -142,7 +142,9 @@ namespace Assets.script.Enemy_Character
 
             ControlCharacter();
             ExpLvAdd();
-            EnemyAttack();
+            // A defeated enemy, fading out, shoots no more.
+            if (enmAnimPattern != ANIMETION_PATERN.DEFAUTED)
+                EnemyAttack();
         }
 
 

@@ -256,9 +256,8 @@ namespace Assets.script.Player_Character {
         /// Runs once per frame while defeated. intAnimCount counts the frames since death.
         /// </summary>
         void DefautedAnime() {
-            intAnimCount++;
-
             //今装備している衣装パターンに合わせてアニメーションの処理を変える。
+            // Checked before the count goes up, so the first frame of the fall picks the costume.
             if (intAnimCount==(int)Common.TIME.ANIME_START) {
                 switch (enmClothPaten) {
                     case CLOTH_PATERN.NORMAL:
@@ -275,6 +274,7 @@ namespace Assets.script.Player_Character {
                 }
 
             }
+            intAnimCount++;
             //死んだときに行われる処理。
             if (intAnimCount==(int)Common.TIME.DEFAUTED_END) {
                 //蘇生アイテムがあるなら蘇生アイテムを使わせる。

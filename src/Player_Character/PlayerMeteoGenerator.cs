@@ -114,12 +114,11 @@ namespace Assets.script.Player_Character
         /// </summary>
         protected override void Lv6Setting()
         {
-            // Assigned before the base call, so lower levels run afterwards and overwrite it: 300
-            // - 60 = 240, but Lv3 then sets 270.
+            base.Lv6Setting();
+
+            // Assigned after the base call, over Lv3's 270: 300 - 60 = 240.
             intDelayTime =
                 INIT_DELAY - Mathf.FloorToInt(1 * 60);
-
-            base.Lv6Setting();
         }
 
         /// <summary>
@@ -148,11 +147,11 @@ namespace Assets.script.Player_Character
         /// </summary>
         protected override void Lv3Setting()
         {
-            // 300 - floor(0.5 * 60) = 270, assigned before the base call.
+            base.Lv3Setting();
+
+            // 300 - floor(0.5 * 60) = 270, assigned after the base call, over Lv1's 300.
             intDelayTime =
                 INIT_DELAY - Mathf.FloorToInt(0.5f * 60);
-
-            base.Lv3Setting();
         }
 
         /// <summary>

@@ -142,10 +142,11 @@ namespace Assets.script.Player_Character
         /// </summary>
         protected override void UpdateProc()
         {
-            base.UpdateProc();
             //レベル更新
+            // Read before the base update, which applies that level's settings.
             intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.BURET];
 
+            base.UpdateProc();
         }//Void.e
 
         /// <summary>

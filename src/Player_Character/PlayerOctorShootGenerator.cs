@@ -171,11 +171,10 @@ namespace Assets.script.Player_Character
             // The index is capped at the last entry (16 directions). With shot count 1 and no
             // buff this gives retTable[1] = 2 directions.
             int nowShootCnt = retTable[Mathf.Min(intMaxMake, retTable.Length - 1)];
-            int fAngleCnt = 0;
+            float fAngleCnt = 0;
 
-            // Integer division gives the spacing between shots. With 16 shots the step is 22
-            // degrees; with 8 it is 45.
-            fAngleCnt = 360 / nowShootCnt;
+            // The spacing between shots: with 16 shots the step is 22.5 degrees; with 8 it is 45.
+            fAngleCnt = 360f / nowShootCnt;
 
             for (int intCnt = 0; intCnt < nowShootCnt; intCnt++)
             {
