@@ -294,10 +294,7 @@ namespace Assets.script
             return bolMaxFlg;
         } 
         public static int gTime { get => intGlobalTime; set => intGlobalTime = value; }        
-        /// <summary>
-        /// Holds the same 50 as INIT_MAX_EXP.
-        /// </summary>
-        private static int intNextExp = 50;                                 //次のレベルまで必要な経験値
+        private static int intNextExp = INIT_MAX_EXP;                       //次のレベルまで必要な経験値
         private static int intExp = 0;                                      //プレーヤーの経験値
         private static int intCoins = 0;                                    //コインの所持枚数
         private static bool isAllMagnet = false;                            //圏内宝箱を収集するフラグ[true:ON/false:OFF]        
@@ -327,7 +324,7 @@ namespace Assets.script
         /// The time getters read this as seconds.
         /// </summary>
         public static int intGlobalTime;    //ゲーム内で処理請願させるための共通の値
-        private static float intDeltaTime = 0f; //FPS算出用
+        private static float fDeltaTime = 0f; //FPS算出用
 
         /// <summary>
         /// Integer division happens before FloorToInt, so the result is already whole. For example,
@@ -353,8 +350,8 @@ namespace Assets.script
             // Smooths the frame time by moving 10% of the way toward each new sample, using
             // unscaled time so pausing doesn't affect it. Before the first frame the value is 0,
             // so 1/0 gives infinity, which RoundToInt cannot represent.
-            intDeltaTime += ((Time.unscaledDeltaTime) - intDeltaTime) * 0.1f;
-            intFPS = Mathf.RoundToInt(1.0f / intDeltaTime);
+            fDeltaTime += ((Time.unscaledDeltaTime) - fDeltaTime) * 0.1f;
+            intFPS = Mathf.RoundToInt(1.0f / fDeltaTime);
             return intFPS;
         }
         #endregion
@@ -664,14 +661,11 @@ namespace Assets.script
         public static void UI_FadeOutMake(Color col)
         {
             GameObject preObj = Instantiate(Resources.Load<GameObject>(RESOURCE_FADE_OUT));
-            Color colWk = col; colWk.a = 0;
-            // SetFade gets col with its alpha unchanged; colWk is built but not used.
             preObj.GetComponent<UI_SceneFade>().SetFade(col);
         }
         public static void UI_FadeOutMake()
         {
             GameObject preObj = Instantiate(Resources.Load<GameObject>(RESOURCE_FADE_OUT));
-            Color colWk = Color.black; colWk.a = 0;
             preObj.GetComponent<UI_SceneFade>().SetFade(Color.black);
         }
 

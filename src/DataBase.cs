@@ -147,9 +147,9 @@ namespace Assets.script
         /// LoadDatabase fills them. Item ids index these tables directly, so an id must be below
         /// the table size.
         /// </summary>
-        private static DatabaseItem[] tblBuffDetabase = new DatabaseItem[15];
-        private static DatabaseItem[] tblWeponDetabase = new DatabaseItem[12];
-        private static DatabaseShopItem[] tblShopDatabase = new DatabaseShopItem[20];
+        private static DatabaseItem[] tblBuffDetabase = new DatabaseItem[(int)ItemLv.BUFF_ID.MAX];
+        private static DatabaseItem[] tblWeponDetabase = new DatabaseItem[(int)ItemLv.WEPON_ID.MAX];
+        private static DatabaseShopItem[] tblShopDatabase = new DatabaseShopItem[(int)SHOP_ITEM_ID.MAX];
 
         public static DatabaseItem[] BuffDatabase { get => tblBuffDetabase; set => tblBuffDetabase = value; }
         public static DatabaseItem[] WeponDatabase { get => tblWeponDetabase; set => tblWeponDetabase = value; }

@@ -68,7 +68,7 @@ namespace Assets.script
 
         public static void GameSwitchLoad()
         {
-           int MAX_NO = 26;
+           int MAX_NO = (int)clsGameSwitch.GAME_SWITCH_NO.MAX;
 
             bool[] gameswitch_tmp;
 
@@ -83,7 +83,7 @@ namespace Assets.script
             }
 
 
-            // A saved array with the wrong length is resized to 26: extra entries are dropped and
+            // A saved array with the wrong length is resized to MAX_NO: extra entries are dropped and
             // missing ones start false.
             if (gameswitch_tmp.Length == MAX_NO)
             {
@@ -94,9 +94,7 @@ namespace Assets.script
             {
                 clsGameSwitch.GameSwitch = new bool[MAX_NO];
 
-                int _loop_num = Mathf.Min(gameswitch_tmp.Length, MAX_NO);
-
-                System.Array.Copy(gameswitch_tmp, clsGameSwitch.GameSwitch, _loop_num);
+                System.Array.Copy(gameswitch_tmp, clsGameSwitch.GameSwitch, Mathf.Min(gameswitch_tmp.Length, MAX_NO));
             }
 
 
@@ -105,8 +103,8 @@ namespace Assets.script
 
         public static void ShopBuffLoad()
         {
-            // Falls back to 20 zero entries when no shop data is saved.
-            ShopCommon.ShopDetail = ES3.Load<int[]>("tblShopDetail",GameDataFilePath, new int[20]);
+            // Falls back to zero entries when no shop data is saved.
+            ShopCommon.ShopDetail = ES3.Load<int[]>("tblShopDetail",GameDataFilePath, new int[(int)Database.SHOP_ITEM_ID.MAX]);
 
             ShipMonneyLoad();
         }
@@ -119,21 +117,21 @@ namespace Assets.script
         public static void HenseiLoad()
         {
             // Only the first weapon slot is saved; InitLoad resets the other slots.
-            Common.equipWepon[0] = ES3.Load<int>("SubWeponEquip", @GameDataFilePath, 0);
-            Common.EquipAmuret = ES3.Load<Common.SELECT_AMURET>("AmuletEquip", @GameDataFilePath, Common.SELECT_AMURET.CURE);
-            Common.EquipSamon = ES3.Load<Common.SELECT_SAMON>("SamonEquip", @GameDataFilePath,Common.SELECT_SAMON.GOBLIN);
+            Common.equipWepon[0] = ES3.Load<int>("SubWeponEquip", GameDataFilePath, 0);
+            Common.EquipAmuret = ES3.Load<Common.SELECT_AMURET>("AmuletEquip", GameDataFilePath, Common.SELECT_AMURET.CURE);
+            Common.EquipSamon = ES3.Load<Common.SELECT_SAMON>("SamonEquip", GameDataFilePath,Common.SELECT_SAMON.GOBLIN);
 
 
         }
 
         public static void MsgBigModeLoad()
         {
-            Common.BigMsgMode = ES3.Load<bool>("MsgBigMode", @GameDataFilePath, true);
+            Common.BigMsgMode = ES3.Load<bool>("MsgBigMode", GameDataFilePath, true);
         }
 
         public static void FullScreenLoad()
         {
-            Common.FullScreen = ES3.Load<bool>("FullMode", @GameDataFilePath, false);
+            Common.FullScreen = ES3.Load<bool>("FullMode", GameDataFilePath, false);
 
             if(Common.FullScreen)
             {

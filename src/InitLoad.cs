@@ -20,14 +20,13 @@ namespace Assets.script
             //先頭以外の装備武器を未装備にする
             for (int i = 1; i < Common.equipWepon.Length; i++)
             {
-                // 99 marks an empty slot and must not be used as a real ID.
-                Common.equipWepon[i] = 99;
+                Common.equipWepon[i] = Common.NO_EQUIP_ID;
             }
 
             //装備バフを未装備にする
             for (int i = 0; i < Common.equipBuff.Length; i++)
             {
-                Common.equipBuff[i] = 99;
+                Common.equipBuff[i] = Common.NO_EQUIP_ID;
             }
 
             //武器レベルの初期化

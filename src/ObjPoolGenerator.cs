@@ -398,7 +398,7 @@ namespace Assets.script
             if (objPreBoss != null)
             {
                 //ボスエネミーをインスタンス化する
-                instanceObj = Instantiate(objPreBoss) as GameObject;
+                instanceObj = Instantiate(objPreBoss);
 
                 //生成場所を決定する
                 instanceObj.transform.position = RandomPosition_HorizontalFixPtn(instanceObj.transform.position.y);
@@ -418,7 +418,7 @@ namespace Assets.script
             if (objPreBoss != null)
             {
                 //ボスエネミーをインスタンス化する
-                instanceObj = Instantiate(objPreBoss) as GameObject;
+                instanceObj = Instantiate(objPreBoss);
 
                 //生成場所を決定する
                 instanceObj.transform.position = RandomPosition_VarticalFixPtn(instanceObj.transform.position.y);
