@@ -206,12 +206,12 @@ namespace Assets.script.Player_Character {
         /// </summary>
         IEnumerator DefautedSceneChange() {
             Common.g_GameState = Common.GAME_STATE.GAME_OVER;
-            GameObject obj = Common.UI_GameOverMake();
+            GameObject objGameOver = Common.UI_GameOverMake();
 
             // Skips one frame before polling, so the popup is checked only after the frame it was
             // created in.
             yield return null;
-            while (obj.activeSelf) {
+            while (objGameOver.activeSelf) {
                 yield return null;
             }
 
@@ -342,9 +342,9 @@ namespace Assets.script.Player_Character {
             yield return Common.WaitTime((int)Common.TIME.PLAYER_IMOTAL_TIME_EFFECT_TIME);
             objDamegeEffect.SetActive(false);
             sprRend.color = Color.white;
-            sprRend.color = new Color(1, 1, 1, (float)Common.ALPHA.GHOST);
+            sprRend.color = new Color(1, 1, 1, Common.ALPHA.GHOST);
             yield return Common.WaitTime((int)Common.TIME.PLAYER_IMOTAL_TIME_WAIT_TIME);
-            sprRend.color = new Color(1, 1, 1, (float)Common.ALPHA.TANGIBLE);
+            sprRend.color = new Color(1, 1, 1, Common.ALPHA.TANGIBLE);
 
             yield return Common.WaitTime((int)Common.TIME.PLAYER_IMOTAL_TIME_POST);
 
@@ -596,27 +596,24 @@ namespace Assets.script.Player_Character {
 
         void EncountEnemyCtrol() {
             if (enmAnimPattern == ANIMETION_PATERN.MOVE) {
-                // These names are the reverse of their contents: fXmove holds vertical input and
-                // fYmove holds horizontal input. The call below passes them back as (horizontal,
-                // vertical).
-                float fXmove = PadKeyInput.MoveInputVertical();
-                float fYmove = PadKeyInput.MoveInputHorizontal();
+                float fYmove = PadKeyInput.MoveInputVertical();
+                float fXmove = PadKeyInput.MoveInputHorizontal();
 
 
 
 
                 //軸の回転で向きを決めます
-                if (fXmove > 0) {
+                if (fYmove > 0) {
                     Common.gPlayerMoveVertical = Common.DIRECTION.UP;
-                } else if (fXmove < 0) {
+                } else if (fYmove < 0) {
                     Common.gPlayerMoveVertical = Common.DIRECTION.DOWN;
                 } else {
                     Common.gPlayerMoveVertical = Common.DIRECTION.NONE;
                 }
 
-                if (fYmove > 0) {
+                if (fXmove > 0) {
                     Common.gPlayerMoveHorizontal = Common.DIRECTION.RIGHT;
-                } else if (fYmove < 0) {
+                } else if (fXmove < 0) {
                     Common.gPlayerMoveHorizontal = Common.DIRECTION.LEFT;
                 } else {
                     Common.gPlayerMoveHorizontal = Common.DIRECTION.NONE;
@@ -624,7 +621,7 @@ namespace Assets.script.Player_Character {
 
                 // Input is only applied while in the MOVE pattern. AnimeFlgSet sets that pattern
                 // earlier in the same frame.
-                PlayerMove(fYmove, fXmove);
+                PlayerMove(fXmove, fYmove);
             } else {
                 // Outside MOVE the shared direction flags are cleared, so other code never sees a
                 // stale direction.
@@ -836,11 +833,11 @@ namespace Assets.script.Player_Character {
             //演出開始
             isDamegeEffect = true;
             //ゴーストにスプライトの色を変える
-            sprRend.color = new Color(1, 1, 1, (float)Common.ALPHA.GHOST);
+            sprRend.color = new Color(1, 1, 1, Common.ALPHA.GHOST);
             //蘇生無敵時間を待ちます
             yield return Common.WaitTime((int)Common.TIME.PLAYER_REVIVE_WAIT_TIME);
             //体の色を浮き彫りにさせて、
-            sprRend.color = new Color(1, 1, 1, (float)Common.ALPHA.TANGIBLE);
+            sprRend.color = new Color(1, 1, 1, Common.ALPHA.TANGIBLE);
             //蘇生中後の無敵時間を待ちます
             yield return Common.WaitTime((int)Common.TIME.PLAYER_REVIVE_END_TIME);
             //演出を終了

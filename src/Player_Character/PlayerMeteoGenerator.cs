@@ -42,11 +42,11 @@ namespace Assets.script.Player_Character
         /// <summary>
         /// 生成時の縮尺
         /// </summary>
-        float fZoom = 1;
+        float fZoom = INIT_ZOOM;
         /// <summary>
         /// 隕石初速
         /// </summary>
-        float fMoveSpeed = 15;
+        float fMoveSpeed = INIT_FALL_SPEED;
 
         /// <summary>
         /// 隕石ランダム設定
@@ -54,8 +54,6 @@ namespace Assets.script.Player_Character
         void RandomSet(GameObject wrkObj)
         {
             wrkObj.SetActive(true);
-
-            Vector3 alllPos = wrkObj.transform.position;
 
             // Snaps to the player first so the random offset is relative to the player, not to
             // where the pooled object last was.
@@ -105,8 +103,7 @@ namespace Assets.script.Player_Character
         {
             base.Lv7Setting();
 
-            // Sets attack power to INIT_SECONDRY_DELAY, whose value is 10.
-            intAttackPower = INIT_SECONDRY_DELAY;
+            intAttackPower = 10;
         }
 
         /// <summary>
@@ -175,9 +172,8 @@ namespace Assets.script.Player_Character
             intDelayTime = INIT_DELAY;
             intAttackPower = INIT_SHOOT_POW;
             intShootMax = INIT_MAX_SHOOT;
-            fZoom = 1.0f;
-            // Speed is reset to MAKE_MAX_DISTANCE, which is 15, the same as INIT_FALL_SPEED.
-            fMoveSpeed = MAKE_MAX_DISTANCE;
+            fZoom = INIT_ZOOM;
+            fMoveSpeed = INIT_FALL_SPEED;
         }
 
         /// <summary>
@@ -186,18 +182,18 @@ namespace Assets.script.Player_Character
         /// <returns></returns>
         protected override IEnumerator LoopInstance()
         {
-            GameObject retWeapon = null;
+            GameObject objWrk = null;
 
-            // The shot count is the level's count plus the PREC_UP buff level, read on every pass.
+            // The shot count is the level's count plus the SHOOT_ADD buff level, read on every pass.
             for (int intCnt = 0; intCnt < intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD]; intCnt++)
             {
-                retWeapon = insAttackCreater.MeteoWeponTransfar();
+                objWrk = insAttackCreater.MeteoWeponTransfar();
 
                 // An empty pool skips this meteor but still waits the delay, so the loop length
                 // stays fixed.
-                if (retWeapon != null)
+                if (objWrk != null)
                 {
-                    RandomSet(retWeapon);
+                    RandomSet(objWrk);
                 }
 
                 yield return Common.WaitTime(INIT_SECONDRY_DELAY);

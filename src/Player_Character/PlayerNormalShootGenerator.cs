@@ -46,7 +46,7 @@ namespace Assets.script.Player_Character
         /// <summary>
         /// 初速
         /// </summary>
-        private float fMoveSpeed = 25;
+        private float fMoveSpeed = INIT_MOVE_SPEED;
         /// <summary>
         /// 弾先生成
         /// </summary>
@@ -59,8 +59,6 @@ namespace Assets.script.Player_Character
             //共通.
             GameObject objBuret;
             GameObject objTailBuret;
-            // saveVec is assigned here but is not read below.
-            Vector3 saveVec = this.transform.position;
 
             //前向きに出し始める
             for (int intCnt = 0; intCnt < intMaxMake; intCnt++)
@@ -170,7 +168,7 @@ namespace Assets.script.Player_Character
 
             //ディレイ時間を下げる
             intDelayTime = 
-                INIT_DELAY_TIME - Mathf.FloorToInt(DELAY_DEC * 90);
+                INIT_DELAY_TIME - Mathf.FloorToInt(DELAY_DEC * INIT_DELAY_TIME);
         }//Void.e
 
         /// <summary>
@@ -214,7 +212,7 @@ namespace Assets.script.Player_Character
             base.Lv7Setting();
 
             //弾速を25%上げる
-            fMoveSpeed = INIT_MOVE_SPEED + Mathf.FloorToInt(MOVE_SPEED_ADD_PER * 25);
+            fMoveSpeed = INIT_MOVE_SPEED + Mathf.FloorToInt(MOVE_SPEED_ADD_PER * INIT_MOVE_SPEED);
         }//Void.e
 
         /// <summary>
@@ -224,7 +222,7 @@ namespace Assets.script.Player_Character
         {
             //ディレイ時間を下げる
             intDelayTime = 
-                INIT_DELAY_TIME - Mathf.FloorToInt(0.4f * 90);
+                INIT_DELAY_TIME - Mathf.FloorToInt(0.4f * INIT_DELAY_TIME);
         }//Void.e
 
         /// <summary>
@@ -233,7 +231,7 @@ namespace Assets.script.Player_Character
         protected override void Lv9Setting()
         {
             // No base call here. Sets power to 3.
-            intAttackPower = intAttackPower = 3;
+            intAttackPower = 3;
         }//Void.e
     }//Class.e
 }//namespace.e

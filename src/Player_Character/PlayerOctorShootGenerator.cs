@@ -54,7 +54,7 @@ namespace Assets.script.Player_Character
         /// <summary>
         /// 生成段階ごとの発射方向数
         /// </summary>
-        private int[] retTable = new int[] { 1, 2, 4, 8, 16 };
+        private int[] tblShootDir = new int[] { 1, 2, 4, 8, 16 };
 
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace Assets.script.Player_Character
         /// </summary>
         protected override void Lv9Setting()
         {          
-            // Shot count 3 means 3 + PREC_UP indexes retTable, which has 5 entries. Levels 0..4
+            // Shot count 3 means 3 + SHOOT_ADD indexes tblShootDir, which has 5 entries. Levels 0..4
             // map to 1, 2, 4, 8 and 16 directions; anything above stays at 16.
             base.Lv9Setting();
 
@@ -88,7 +88,7 @@ namespace Assets.script.Player_Character
             base.Lv7Setting();
 
             // 25 + floor(0.5 * 25) = 37.
-            fMoveSpeed = INIT_MOVE_SPEED + Mathf.FloorToInt(0.5f * 25);
+            fMoveSpeed = INIT_MOVE_SPEED + Mathf.FloorToInt(0.5f * INIT_MOVE_SPEED);
         }//Void.e
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace Assets.script.Player_Character
             base.Lv6Setting();
 
             // 240 - floor(0.4 * 240) = 144.
-            intDelayTime = INIT_DELAY - Mathf.FloorToInt(0.4f * 240);
+            intDelayTime = INIT_DELAY - Mathf.FloorToInt(0.4f * INIT_DELAY);
         }//Void.e
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace Assets.script.Player_Character
 
             //移動速度更新
             fMoveSpeed = 
-                INIT_MOVE_SPEED + Mathf.FloorToInt(ADD_SPEED * 25);
+                INIT_MOVE_SPEED + Mathf.FloorToInt(ADD_SPEED * INIT_MOVE_SPEED);
         }//Void.e
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace Assets.script.Player_Character
             base.Lv3Setting();
 
             // 240 - floor(0.2 * 240) = 192.
-            intDelayTime = INIT_DELAY - Mathf.FloorToInt(0.2f * 240);
+            intDelayTime = INIT_DELAY - Mathf.FloorToInt(DEC_DELAY * INIT_DELAY);
         }//Void.e
 
         /// <summary>
@@ -152,8 +152,8 @@ namespace Assets.script.Player_Character
         protected override void Lv1Setting()
         {        
             base.Lv1Setting();
-            intShootMax = 1;
-            intAttackPower = 1;
+            intShootMax = INIT_SHOOT_MAX;
+            intAttackPower = INIT_POWER;
           
             intDelayTime = INIT_DELAY;
             fMoveSpeed = INIT_MOVE_SPEED;
@@ -169,8 +169,8 @@ namespace Assets.script.Player_Character
             int intMaxMake = intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
 
             // The index is capped at the last entry (16 directions). With shot count 1 and no
-            // buff this gives retTable[1] = 2 directions.
-            int nowShootCnt = retTable[Mathf.Min(intMaxMake, retTable.Length - 1)];
+            // buff this gives tblShootDir[1] = 2 directions.
+            int nowShootCnt = tblShootDir[Mathf.Min(intMaxMake, tblShootDir.Length - 1)];
             float fAngleCnt = 0;
 
             // The spacing between shots: with 16 shots the step is 22.5 degrees; with 8 it is 45.

@@ -70,7 +70,7 @@ namespace Assets.script.Player_Character
             base.Lv7Setting();
 
             // 30 * 1.2 = 36.
-            fMoveSpeed = 30 * 1.2f;
+            fMoveSpeed = INIT_MOVESPEED * 1.2f;
         }//Void.e
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace Assets.script.Player_Character
             base.Lv3Setting();
 
             // 30 * 1.1 = 33.
-            fMoveSpeed = 30 * 1.1f;
+            fMoveSpeed = INIT_MOVESPEED * 1.1f;
         }//Void.e
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace Assets.script.Player_Character
 
             // 420 - floor(0.1 * 420) = 378.
             intDelayTime =
-                INIT_DELAY - Mathf.FloorToInt(0.1f * 420);
+                INIT_DELAY - Mathf.FloorToInt(0.1f * INIT_DELAY);
         }//Void.e
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace Assets.script.Player_Character
 
             base.Lv1Setting();
 
-            intAttackPower = 2;  
+            intAttackPower = INIT_POWER;  
             intDelayTime = INIT_DELAY;
             intShootMax = INIT_MAX_SHOOT;
             intReflectCnt = INIT_REFLECT_CNT;

@@ -165,7 +165,7 @@ namespace Assets.script.Player_Character
             base.Lv1Setting();
 
             //生成レベル
-            intShootMax = 2;
+            intShootMax = INIT_SHOT_MAX;
            
         }//Void.e
 
@@ -244,10 +244,10 @@ namespace Assets.script.Player_Character
             base.StartProc();
 
             //基礎ステ設定.
-            intShootMax = 2;
+            intShootMax = INIT_SHOT_MAX;
             // 360 + 480 = 840 at start.
             intDelayTime = intDuration + intWrkDelay;
-            intAttackPower = 1;
+            intAttackPower = INIT_ATTACK_POW;
         }//Void.e
 
         /// <summary>

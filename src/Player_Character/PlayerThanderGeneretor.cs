@@ -76,7 +76,7 @@ namespace Assets.script.Player_Character
             base.Lv6Setting();
 
             // 200 - floor(0.2 * 200) = 160.
-            intDelayTime = INIT_DELAY - Mathf.FloorToInt(0.2f * 200);
+            intDelayTime = INIT_DELAY - Mathf.FloorToInt(0.2f * INIT_DELAY);
         }//Void.e
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace Assets.script.Player_Character
             base.Lv2Setting();
 
             // 200 - floor(0.1 * 200) = 180.
-            intDelayTime = INIT_DELAY - Mathf.FloorToInt(0.1f * 200);
+            intDelayTime = INIT_DELAY - Mathf.FloorToInt(0.1f * INIT_DELAY);
         }//Void.e
 
         /// <summary>
@@ -130,10 +130,10 @@ namespace Assets.script.Player_Character
             base.Lv1Setting();
 
             //更新
-            intAttackPower = 2;
+            intAttackPower = INIT_POWER;
             intDelayTime = INIT_DELAY;
-            intShootMax = 1;
-            fSize = 0.5f;
+            intShootMax = INIT_SHOOT_MAX;
+            fSize = INIT_SIZE;
         }//Void.e
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace Assets.script.Player_Character
                 if(objWrk != null)
                 {
                  
-                    objWrk.gameObject.SetActive(true);
+                    objWrk.SetActive(true);
                     // Only x and z are resized; y keeps the pooled object's scale.
                     Vector3 wrkSize = objWrk.transform.localScale;
 
