@@ -76,7 +76,7 @@ namespace Assets.script.EnemyGenerator
         /// Filled from the first four children in order: left, right, top, bottom, matching
         /// INDEX_GENERETOR.
         /// </summary>
-        ObjPoolGenerator[] tblGenerator = new ObjPoolGenerator[4];
+        ObjPoolGenerator[] tblGenerator = new ObjPoolGenerator[(int)INDEX_GENERETOR.MAX];
 
         /// <summary>
         /// -1 so the first nonzero second always counts as a new second.
@@ -135,7 +135,7 @@ namespace Assets.script.EnemyGenerator
         void Start()
         {
             // Needs at least four children each carrying an ObjPoolGenerator.
-            for (int intCnt = 0; intCnt < 4; intCnt++)
+            for (int intCnt = 0; intCnt < (int)INDEX_GENERETOR.MAX; intCnt++)
             {
                 tblGenerator[intCnt] = transform.GetChild(intCnt).transform.GetComponent<ObjPoolGenerator>();
                 tblGenerator[intCnt].SetEnemyMakeTime = this.intEnemyMakeTimeDelay;
@@ -414,7 +414,7 @@ namespace Assets.script.EnemyGenerator
         {
             // The floor of 10 is applied inside the loop, but the same value goes to all four
             // generators; the stored delay itself keeps falling.
-            for (int intCnt = 0; intCnt < 4; intCnt++)
+            for (int intCnt = 0; intCnt < (int)INDEX_GENERETOR.MAX; intCnt++)
             {
                 if (intSetDelay < 10)
                     intSetDelay = 10;

@@ -403,18 +403,18 @@ namespace Assets.script.Enemy_Character
         public override void DamegeProc(int intDamegePoint)
         {
             //ダメージアニメーション中は受け付けない
-            if (enmAnimPattern == ANIMETION_PATERN.MOVE || enmAnimPattern == default(ANIMETION_PATERN))
+            if (enmAnimPattern == ANIMETION_PATERN.MOVE || enmAnimPattern == ANIMETION_PATERN.WAIT)
             {
                 //HPのゲージ算定
                 base.DamegeProc(intDamegePoint);
 
                 //ダメージポップアップの作成
-                GameObject BOP = Instantiate(preDamege);
+                GameObject objDamegePopUpCreate = Instantiate(preDamege);
                 // The popup is parented to the canvas so it is drawn as UI, and tied to this
                 // transform so it can follow the enemy.
-                BOP.SetActive(true);
-                BOP.transform.SetParent(tranParentCanvas);
-                BOP.transform.GetComponent<UI_DamegePopUp>().SetPopUpOut(intDamegePoint , Color.white , transform);
+                objDamegePopUpCreate.SetActive(true);
+                objDamegePopUpCreate.transform.SetParent(tranParentCanvas);
+                objDamegePopUpCreate.transform.GetComponent<UI_DamegePopUp>().SetPopUpOut(intDamegePoint , Color.white , transform);
 
                 
                 // Restarts the damage sequence. The state change to DAMEGE is not made here, so it

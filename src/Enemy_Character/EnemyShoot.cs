@@ -31,9 +31,6 @@ namespace Assets.script.Enemy_Character
         // Update is called once per frame
         void Update()
         {
-            // The value is not used; FireMove reads the position itself.
-            Vector3 mv_vec3Now = this.transform.position;
-
             FireMove(fMoveSpeed);
         }
 

@@ -34,8 +34,8 @@ namespace Assets.script.Enemy_Character
         {
             base.ItemDrop();
             // Placed at ground height 0 under the enemy; the chest is not parented to ItemPool.
-            GameObject mob = Instantiate(preTresure);
-            mob.transform.position = new Vector3(transform.position.x , 0 , transform.position.z);
+            GameObject objTresure = Instantiate(preTresure);
+            objTresure.transform.position = new Vector3(transform.position.x , 0 , transform.position.z);
 
             
 

@@ -6,7 +6,7 @@ namespace Assets.script.Item_Character
 	/// </summary>
     public class ItemCharacterExp : ItemCharacterBase
     {
-        private const int LV_MAX = 100;     //! 最大レベル
+        private const int LV_MAX = Common.MAX_LV;     //! 最大レベル
 
         protected override void PlayerItemHit(UnityEngine.Collider other)
         {

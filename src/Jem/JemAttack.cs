@@ -51,9 +51,9 @@ namespace Assets.script.Jem
         {
             transform.position = insPlayer.transform.position;
             //! 角度の設定
-            Vector3 tblTmp = transform.rotation.eulerAngles;
-            tblTmp.y = fRot;
-            transform.rotation = Quaternion.Euler(tblTmp);
+            Vector3 vec3Rot = transform.rotation.eulerAngles;
+            vec3Rot.y = fRot;
+            transform.rotation = Quaternion.Euler(vec3Rot);
 
             // ちょっとした疑似ディレイを入れる
             StartCoroutine(ColSet());

@@ -37,7 +37,7 @@ namespace Assets.script.Jem
             insAnimator = GetComponent<Animator>();
 
             //! 数値設定
-            intPoint = SubWeponEffective.GetJemEffective[0].EffPoint;
+            intPoint = SubWeponEffective.GetJemEffective[(int)Common.SELECT_AMURET.CURE].EffPoint;
             intPoint = (int)(intPoint * ShopCommon.ShopBuff_AmyuretEffctive);
         }
 
