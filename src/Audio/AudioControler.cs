@@ -104,9 +104,8 @@ namespace Assets.script.Audio
 			tblAds[(int)AUDIO_INFO.SE] = transform.GetChild((int)PARENT_ID.SE).transform.GetChild(0).GetComponent<AudioSource>();
 			tblAdcSeTrack[(int)SE_TRACK.MAIN] = tblAds[(int)AUDIO_INFO.SE];
 			for (int i = 1; i < (int)SE_TRACK.MAX; i++) {
-				// Index 2 is AUDIO_INFO.SE; the extra tracks hang under the main SE source, child
-				// i-1 feeding slot i.
-				tblAdcSeTrack[i] = tblAds [2].transform.GetChild (i-1).GetComponent<AudioSource> ();
+				// The extra tracks hang under the main SE source, child i-1 feeding slot i.
+				tblAdcSeTrack[i] = tblAds [(int)AUDIO_INFO.SE].transform.GetChild (i-1).GetComponent<AudioSource> ();
 			}
 
 			tblAds[(int)AUDIO_INFO.BGS] = transform.GetChild((int)PARENT_ID.BGS).transform.GetChild(0).GetComponent<AudioSource>();
@@ -425,10 +424,10 @@ namespace Assets.script.Audio
 			}
 		}
 		//再生速度調整
-		public void PitchChangeSe( float fVolume )
+		public void PitchChangeSe( float fPitch )
 		{
 			for (int i = 0; i < (int)SE_TRACK.MAX; i++) {
-				tblAdcSeTrack[i].pitch = fVolume;
+				tblAdcSeTrack[i].pitch = fPitch;
 			}
 		}
 

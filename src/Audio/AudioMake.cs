@@ -15,7 +15,7 @@ namespace Assets.script.Audio
 
 		void Awake ()
 		{
-			objAudio = Instantiate ( Resources.Load<GameObject> (RESOURCES_AUDIO_MAKE)) as GameObject;
+			objAudio = Instantiate ( Resources.Load<GameObject> (RESOURCES_AUDIO_MAKE));
 			objAudio.name = RESOURCES_AUDIO_MAKE;
 
 			// Taken in Awake so callers from Start onward get a ready controller.

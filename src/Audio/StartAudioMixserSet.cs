@@ -29,9 +29,9 @@ namespace Assets.script.Audio
 		/// </summary>
 		private void SetMixser( string strMixserName, float fVolume )
 		{
-			float fMixserVolume = fVolume / 100f * 20f - 20f;
+			float fMixserVolume = fVolume / Option.UI_OptionParent.WARU * Option.UI_OptionParent.MIXSER_BORDER - Option.UI_OptionParent.MIXSER_BORDER;
 
-			if( fMixserVolume <= -20)
+			if( fMixserVolume <= -Option.UI_OptionParent.MIXSER_BORDER)
 			{
 				fMixserVolume = -100;
 			}

@@ -3,7 +3,7 @@ using Fungus;
 
 namespace Assets.script.Audio
 {
-	public class WriterAudio2 : global::Fungus.WriterAudio
+	public class WriterAudio2 : WriterAudio
 	{
 		AudioMake insAudioMake;
 

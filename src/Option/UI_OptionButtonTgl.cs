@@ -60,7 +60,7 @@ namespace Assets.script.Option
         }
         #endregion　インターフェイス
 
-        public void OnValueChange(bool isBool)
+        public void OnValueChange(bool isOn)
         {
             // Changing the value programmatically, including from TyukeiTglSet, also runs this and
             // saves the setting.

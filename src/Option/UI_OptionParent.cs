@@ -211,8 +211,8 @@ namespace Assets.script.Option
         {
             // The vertical axis is negated, so pressing down gives +1 and moves toward larger
             // indices.
-            float fXTmp = (float)PadKeyInput.TrigerInputHorizontal();       //! Xのボタン受け付け
-            float fYTmp = -(float)PadKeyInput.TrigerInputVirtical();         //! Yのボタン受け付け
+            float fXTmp = PadKeyInput.TrigerInputHorizontal();       //! Xのボタン受け付け
+            float fYTmp = -PadKeyInput.TrigerInputVirtical();         //! Yのボタン受け付け
             int   intIndexTmp = (int)enmIndexNo;    //! 計算用のやつ
 
             // YのUp・Down
@@ -473,10 +473,10 @@ namespace Assets.script.Option
                 Common.UI_FadeOutMake();
 
                 // フェードアウトが終わるの待機
-                yield return Common.WaitTimeStateNonStop(60);
+                yield return Common.WaitTimeStateNonStop(Common.UI_FADE_OUT_TIME);
 
                 //! タイトルの次のシーンの待機
-                if (clsGameSwitch.GameSwitch[13]) 
+                if (clsGameSwitch.GameSwitch[(int)clsGameSwitch.GAME_SWITCH_NO.OP_DEMO]) 
                 {
                     //! 二週目なら
                     SceneManager.LoadScene("Title_1");

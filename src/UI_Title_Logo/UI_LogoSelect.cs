@@ -18,9 +18,9 @@ namespace Assets.script.UI_Title_Logo
 
         void SelectWait()
         {           
-            // Saved switch 13 decides which title scene loads; the array always has 26 entries
-            // after GameSwitchLoad.
-            if (clsGameSwitch.GameSwitch[13])
+            // The saved OP_DEMO switch decides which title scene loads; the array always has MAX
+            // entries after GameSwitchLoad.
+            if (clsGameSwitch.GameSwitch[(int)clsGameSwitch.GAME_SWITCH_NO.OP_DEMO])
             {
                 // タイトル切り替え
                 UnityEngine.SceneManagement.SceneManager.LoadScene("Title_1");
