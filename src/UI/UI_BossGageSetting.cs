@@ -22,7 +22,7 @@ namespace Assets.script.UI
         /// <summary>
         /// This starts at 0, so a boss at 0 HP on the first frame never updates the bar.
         /// </summary>
-        float oldFloat;
+        float fOldHpParsent;
 
         // Start is called before the first frame update
         void Start()
@@ -45,7 +45,7 @@ namespace Assets.script.UI
                 float fHpParsent = ((float)insMyBossEnemy.NowHp) / ((float)insMyBossEnemy.MaxHp);
 
                 //以前のHPと変わっていたら処理
-                if (oldFloat != fHpParsent)
+                if (fOldHpParsent != fHpParsent)
                 {
                     //HP代入
                     objBossSlider.value = fHpParsent;
@@ -65,7 +65,7 @@ namespace Assets.script.UI
                     {
                         objBossSlider.fillRect.transform.GetComponent<Image>().color = Color.yellow;
                     }
-                    oldFloat = fHpParsent;
+                    fOldHpParsent = fHpParsent;
                 }
             }
         }

@@ -6,7 +6,7 @@ namespace Assets.script.UI
 {
     /// <summary>
     /// Draws the six buff slots: icons and level texts are refreshed when the equipped IDs change,
-    /// and level texts also when a buff level changes. 99 means an empty slot.
+    /// and level texts also when a buff level changes. NO_EQUIP_ID means an empty slot.
     /// </summary>
     public class UI_DrawEquipBuff : MonoBehaviour
     {
@@ -17,11 +17,11 @@ namespace Assets.script.UI
         /// Starts all zero, so a slot that starts as ID 0 is not seen as changed until some other
         /// slot differs.
         /// </summary>
-        private int[] oldtblBuffLv = new int[6];               /// <summary> バフ装備テーブル 更新チェック用 </summary>
+        private int[] oldtblEquipBuff = new int[Common.BUFF_EQIP_MAX];               /// <summary> バフ装備テーブル 更新チェック用 </summary>
         /// <summary>
-        /// Holds one cached level per buff ID; 15 must match the length of ItemLv.tblBuffLv.
+        /// Holds one cached level per buff ID.
         /// </summary>
-        private int[] oldBuffLv = new int[15];
+        private int[] oldBuffLv = new int[(int)ItemLv.BUFF_ID.MAX];
 
         [SerializeField]
         [Tooltip("Player")]
@@ -32,12 +32,12 @@ namespace Assets.script.UI
 
         private void DrawLv()
         {
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < (int)ItemLv.BUFF_ID.MAX; i++)
             {
                 // Only changed levels are redrawn; a level that is still 0 is never shown.
                 if (oldBuffLv[i] != ItemLv.tblBuffLv[i])
                 {
-                    for (int j = 0; j < 6; j++)
+                    for (int j = 0; j < Common.BUFF_EQIP_MAX; j++)
                     {
                         // Writes the text only into the slot holding this buff, and only into the
                         // first match.
@@ -72,15 +72,15 @@ namespace Assets.script.UI
         private bool ChageChk()
         {
             bool isChege = false;
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < Common.BUFF_EQIP_MAX; i++)
             {
                 // Stops at the first changed slot, so only that slot's cache is updated; other
                 // changed slots are picked up on later frames, and each time all icons are
                 // redrawn.
-                if (oldtblBuffLv[i] != Common.equipBuff[i])
+                if (oldtblEquipBuff[i] != Common.equipBuff[i])
                 {
                     isChege = true;
-                    oldtblBuffLv[i] = Common.equipBuff[i];
+                    oldtblEquipBuff[i] = Common.equipBuff[i];
                     break;
                 }
             }
@@ -92,7 +92,7 @@ namespace Assets.script.UI
         //----------------------
         void Start()
         {
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < (int)ItemLv.BUFF_ID.MAX; i++)
             {
                 oldBuffLv[i] = 0;
             }
@@ -111,20 +111,20 @@ namespace Assets.script.UI
                 {
                     insImage = objTbl[i].transform.GetChild(CHILD_IMAGE).transform.GetComponent<Image>();
                     Text txtLv = objTbl[i].transform.GetChild(CHILD_TEXT).transform.GetComponent<Text>();
-                    // 99 marks an empty slot and hides its icon.
-                    if (Common.equipBuff[i] != 99)
+                    // An empty slot hides its icon.
+                    if (Common.equipBuff[i] != Common.NO_EQUIP_ID)
                     {
                         //------------------
                     // 新規になったら画像差し替え
                         //------------------
                         insImage.sprite = Database.BuffDatabase[Common.equipBuff[i]].IconSprite;
-                        // Buff IDs 9 and 14 also switch on the matching generator on the player.
-                        // They are never switched off here.
-                        if (Common.equipBuff[i] == 9)
+                        // The barrier and delivery buffs also switch on the matching generator on
+                        // the player. They are never switched off here.
+                        if (Common.equipBuff[i] == (int)ItemLv.BUFF_ID.IMOTAL_ITEM)
                         {   // バリア生成クラス
                             insPlayer.transform.GetComponent<PlayerBarriaGeneretor>().enabled = true;
                         }
-                        if (Common.equipBuff[i] == 14)
+                        if (Common.equipBuff[i] == (int)ItemLv.BUFF_ID.RECOVERY_ITEM_DELIVERY)
                         {   // 宛先配送
                             insPlayer.transform.GetComponent<PlayerDeliveryGenerator>().enabled = true;
                         }

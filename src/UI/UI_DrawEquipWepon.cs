@@ -5,19 +5,19 @@ using UnityEngine.UI;
 namespace Assets.script.UI
 {
     /// <summary>
-    /// Draws the six weapon slots the same way as the buff slots, with 12 weapon IDs and 99 for an
-    /// empty slot.
+    /// Draws the six weapon slots the same way as the buff slots, with WEPON_ID.MAX weapon IDs and
+    /// NO_EQUIP_ID for an empty slot.
     /// </summary>
     public class UI_DrawEquipWepon : MonoBehaviour
     {
         private const int CHILD_IMAGE = 0;
         private const int CHILD_TEXT = 1;
 
-        private int[] oldtblWeponLv = new int[6];               /// <summary> 武器所持数テーブル 更新チェック用 </summary>
+        private int[] oldtblEquipWepon = new int[Common.WEPON_EQIP_MAX];               /// <summary> 武器所持数テーブル 更新チェック用 </summary>
         /// <summary>
-        /// 12 must match the length of ItemLv.tblWeponLv.
+        /// Holds one cached level per weapon ID.
         /// </summary>
-        private int[] oldWeponLv = new int[12];
+        private int[] oldWeponLv = new int[(int)ItemLv.WEPON_ID.MAX];
 
         [SerializeField]
         [Tooltip("Player")]
@@ -28,12 +28,12 @@ namespace Assets.script.UI
 
         private void DrawLv()
         {
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < (int)ItemLv.WEPON_ID.MAX; i++)
             {
                 // Only changed levels are redrawn, so a weapon still at level 0 shows no text.
                 if (oldWeponLv[i] != ItemLv.tblWeponLv[i])
                 {
-                    for (int j = 0; j < 6; j++)
+                    for (int j = 0; j < Common.WEPON_EQIP_MAX; j++)
                     {
                         if (i == Common.equipWepon[j])
                         {
@@ -57,14 +57,14 @@ namespace Assets.script.UI
         private bool ChageChk()
         {
             bool isChege = false;
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < Common.WEPON_EQIP_MAX; i++)
             {
                 // Returns after the first changed slot; the rest of the cache catches up over the
                 // next frames.
-                if (oldtblWeponLv[i] != Common.equipWepon[i])
+                if (oldtblEquipWepon[i] != Common.equipWepon[i])
                 {
                     isChege = true;
-                    oldtblWeponLv[i] = Common.equipWepon[i];
+                    oldtblEquipWepon[i] = Common.equipWepon[i];
                     break;
                 }
             }
@@ -76,7 +76,7 @@ namespace Assets.script.UI
         //----------------------
         void Start()
         {
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < (int)ItemLv.WEPON_ID.MAX; i++)
             {
                 oldWeponLv[i] = 0;
             }
@@ -95,7 +95,7 @@ namespace Assets.script.UI
                 {
                     insImage = objTbl[i].transform.GetChild(CHILD_IMAGE).transform.GetComponent<Image>();
                     Text txtLv = objTbl[i].transform.GetChild(CHILD_TEXT).transform.GetComponent<Text>();
-                    if (Common.equipWepon[i] != 99)
+                    if (Common.equipWepon[i] != Common.NO_EQUIP_ID)
                     {
                         //------------------
                     // 新規になったら画像差し替え

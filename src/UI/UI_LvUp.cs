@@ -217,7 +217,7 @@ namespace Assets.script.UI
             for (int intWrk = 0; intWrk < lstEquipTbl.Length; intWrk++)
             {
                 // 前から数えて装備なし
-                if (lstEquipTbl[intWrk] == 99)
+                if (lstEquipTbl[intWrk] == Common.NO_EQUIP_ID)
                 {
                     intBrankSpace = intWrk;
                     break;
@@ -274,7 +274,7 @@ namespace Assets.script.UI
             //--------------------
             // 幸運によるID追加
             //-------------------
-            if (Random.Range(0, 100) < PasiveBuffAdd.BuffLuckUp(2))
+            if (Random.Range(0, 100) < PasiveBuffAdd.BuffLuckUp(Common.INIT_LUCK))
             {
                 intSelectSpaceCount = ADD_ITEM_SPACE;
             }
@@ -292,7 +292,7 @@ namespace Assets.script.UI
             Debug.Log("OnEnable確認>" + intSelectSpaceCount);
 
             // 武器かスキルかでくじ引き
-            Database.ITEM_ATTRI enmRandAttri = (Database.ITEM_ATTRI)Random.Range(0, 2);
+            Database.ITEM_ATTRI enmRandAttri = (Database.ITEM_ATTRI)Random.Range(0, (int)Database.ITEM_ATTRI.MAX);
             int intBrank = -1;
             //-----------------
             // ATTRIブランクチェック処理

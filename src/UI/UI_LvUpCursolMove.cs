@@ -92,8 +92,8 @@ namespace Assets.script.UI
             }
             else
             {
-                tranCursolParent.position = TranTblCursol[4 + intCursolCountH].position;
-                tranCursolParent.sizeDelta = TranTblCursol[4 + intCursolCountH].sizeDelta;
+                tranCursolParent.position = TranTblCursol[(int)UI_LvUpItemBase.BOTAN_ID.ITEM_REROLE + intCursolCountH].position;
+                tranCursolParent.sizeDelta = TranTblCursol[(int)UI_LvUpItemBase.BOTAN_ID.ITEM_REROLE + intCursolCountH].sizeDelta;
                 tranCursolParent.transform.GetChild(0).transform.localPosition = new Vector3(-112.6f, 0, 0);
             }
         }
@@ -164,7 +164,7 @@ namespace Assets.script.UI
                 if (PadKeyInput.ConfirmButtonPush())
                 {
                     insAudioMake.PlaySe(adcConfirmSe);
-                    TranTblCursol[4 + intCursolCountH].GetComponent<UI_LvUpItemBase>().SelectButton();
+                    TranTblCursol[(int)UI_LvUpItemBase.BOTAN_ID.ITEM_REROLE + intCursolCountH].GetComponent<UI_LvUpItemBase>().SelectButton();
                 }
             }
         }
@@ -202,7 +202,7 @@ namespace Assets.script.UI
             }
             else
             {
-                intCursolCountH = (int)enmBtnId - 4;
+                intCursolCountH = (int)enmBtnId - (int)UI_LvUpItemBase.BOTAN_ID.ITEM_REROLE;
             }
         }
 

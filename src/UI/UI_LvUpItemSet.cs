@@ -29,7 +29,7 @@ namespace Assets.script.UI
         {
             // Walks three parents up to the panel root. The button must stay exactly three levels
             // below the panel.
-            objTarget = transform.parent.transform.parent.transform.parent.transform.gameObject;
+            objTarget = transform.parent.parent.parent.gameObject;
             // The panel's third child must hold the cursor controller.
             insCursolMoveClass = objTarget.transform.GetChild(2).GetComponent<UI_LvUpCursolMove>();
         }
@@ -41,7 +41,7 @@ namespace Assets.script.UI
         {
             base.SelectProc();
 
-            bool isFlg = true;
+            bool isNewEquip = true;
             // Check Coin
             if (intNowItemId >= (int)Database.ITEM_ID.COIN)
             {
@@ -62,13 +62,13 @@ namespace Assets.script.UI
                         if (Common.equipWepon[i] == intNowItemId)
                         {
                             ItemLv.tblWeponLv[intNowItemId]++;
-                            isFlg = false;
+                            isNewEquip = false;
                             break;
                         }
                     }
                 }
                 // Update Id
-                if(isFlg)
+                if(isNewEquip)
                 {
                     for (int i = 0; i < Common.equipWepon.Length; i++)
                     {
@@ -92,12 +92,12 @@ namespace Assets.script.UI
                     if (Common.equipBuff[i] == intNowItemId)
                     {
                         ItemLv.tblBuffLv[intNowItemId]++;
-                        isFlg = false;
+                        isNewEquip = false;
                         break;
                     }
                 }
                 // Update Id
-                if (isFlg)
+                if (isNewEquip)
                 {
                     for (int i = 0; i < Common.equipBuff.Length; i++)
                     {

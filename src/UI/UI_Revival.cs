@@ -32,7 +32,7 @@ namespace Assets.script.UI
             // animation plays.
             Common.g_GameState = Common.GAME_STATE.GO;
             insPlayer.RevivalSet();
-            GameObject rev = Instantiate(objRevivalEffect, insPlayer.transform);
+            Instantiate(objRevivalEffect, insPlayer.transform);
             insMyAnime.SetTrigger("RestartGo");
 
             // Wait one frame so the Animator has switched to the RestartGo state before

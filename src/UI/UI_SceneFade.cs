@@ -124,7 +124,7 @@ namespace Assets.script.UI
             // reused.
             if (isEndDestory)
             {
-                Destroy(gameObject.transform.gameObject);
+                Destroy(gameObject);
             }
             else
             {

@@ -25,7 +25,7 @@ namespace Assets.script.UI
 
             // GetLimit is in minutes. A value of -1 selects the count-up display, so the limit is
             // kept apart from the seconds value.
-            intLimit = intLimitTimeWrk = insEnemyGeneretorParent.GetLimit;
+            intLimitTimeWrk = insEnemyGeneretorParent.GetLimit;
             // Converted to seconds, for example 5 gives 300.
             intLimit = intLimitTimeWrk * 60;
             // The generator is dropped after this and is never read again.

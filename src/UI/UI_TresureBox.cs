@@ -77,7 +77,7 @@ namespace Assets.script.UI
         /// </summary>
         public void OpenTresure()
         {
-            objEffect.gameObject.SetActive(false);
+            objEffect.SetActive(false);
             // Sprites must be assigned in the inspector before this is called, because Start must
             // already have cached the image and effect.
             imgMyImg.sprite = sprOpenGra;

@@ -216,9 +216,9 @@ namespace Assets.script.UI
 
         private void OnEnable()
         {
-            objTregereMsg[0].SetActive(false);
-            objTregereMsg[1].SetActive(false);
-            objTregereMsg[2].SetActive(false);
+            objTregereMsg[(int)TRESURE_NO.ONE].SetActive(false);
+            objTregereMsg[(int)TRESURE_NO.TWO].SetActive(false);
+            objTregereMsg[(int)TRESURE_NO.THREE].SetActive(false);
             isInputWait = true;
             StartCoroutine(InWait());
         }

@@ -155,8 +155,7 @@ namespace Assets.script.UI
             int intResult = -1;
             for (int intIndex = 0; intIndex < tblEquip.Length; intIndex++)
             {
-                // 99 marks an empty equip slot.
-                if (tblEquip[intIndex] == 99)
+                if (tblEquip[intIndex] == NO_EQUIP_ID)
                 {
                     intResult = intIndex;
                     break;
@@ -194,7 +193,7 @@ namespace Assets.script.UI
         private void Start()
         {
             // The int range leaves out its upper bound, so this is 0 or 1 with equal odds.
-            Database.ITEM_ATTRI enmIndex = (Database.ITEM_ATTRI)UnityEngine.Random.Range(0, 2);
+            Database.ITEM_ATTRI enmIndex = (Database.ITEM_ATTRI)UnityEngine.Random.Range(0, (int)Database.ITEM_ATTRI.MAX);
 
             // If the rolled category is fully maxed the other one is used; if both are maxed
             // NormalItemSet would loop forever looking for a pick.
