@@ -134,7 +134,7 @@ namespace Assets.script.UI_InterMission
         private Text txtStageNameOut;
 
         [SerializeField, Tooltip("ステセレ処理")]
-        private StageSelectChanges[] tblInsStageSelectChanges = new StageSelectChanges[2];
+        private StageSelectChanges[] tblInsStageSelectChanges = new StageSelectChanges[(int)STAGE_TYPE.MAX];
 
         [Header("----ヒントメッセージ設定----")]
         [SerializeField, Tooltip("ヘルプ")]
@@ -204,7 +204,7 @@ namespace Assets.script.UI_InterMission
 
         //=================隠蔽フィールド====================
         /// <summary>コルーチン用変数</summary>
-        private Coroutine corShotting = null;
+        private Coroutine corStageChange = null;
         //==================================================
 
         //==========プロパティ=============
@@ -288,7 +288,7 @@ namespace Assets.script.UI_InterMission
             Common.UI_FadeOutMake();
             // This waits for the fade out before the scene is replaced; a shorter wait would cut
             // the fade off.
-            yield return Common.WaitTimeStateNonStop(60);
+            yield return Common.WaitTimeStateNonStop(Common.UI_FADE_OUT_TIME);
 
             //タイトルへジャンプ
             SceneManager.LoadScene("Title_1");
@@ -479,7 +479,7 @@ namespace Assets.script.UI_InterMission
                 }
                 else if (intUpDown == 1)
                 {
-                    if ((this.enmStagetype == STAGE_TYPE.SHOTING))
+                    if (this.enmStagetype == STAGE_TYPE.SHOTING)
                     {
                         this.enmStagetype = STAGE_TYPE.NORMAL;
                         this.insUI_StageSelectPageChange.DownArrowVisible(true);
@@ -514,13 +514,6 @@ namespace Assets.script.UI_InterMission
             ShopCommon.CoinToShopMoney();
             Common.EnemyDestoroyCount = 0;
             GameDataSaveLoad.GameDataSave();
-            Vector3 wrkNew = tranStageSelect.localPosition;
-            tranStageSelect.localPosition = wrkNew;
-
-            Vector3 wrkNew2 = tran3dStageSelect.localPosition;
-            tran3dStageSelect.localPosition = wrkNew2;
-
-            tranSubWeponSetting.GetComponent<UI_SubWeponSelect>();
 
             //タイムスケール調整
             Time.timeScale = 1.0f;
@@ -531,7 +524,7 @@ namespace Assets.script.UI_InterMission
 
             insAudioMake = Camera.main.GetComponent<AudioMake>();
 
-            adcConfirmSe = Common.ConfirmSeLoad(); ;           //決定Se
+            adcConfirmSe = Common.ConfirmSeLoad();           //決定Se
             adcCancelSe = Common.CancelSeLoad();            //キャンセルSe
             adcSelectSe = Common.SelectSeLoad();
 
@@ -686,7 +679,7 @@ namespace Assets.script.UI_InterMission
             }
             else if (wrkType == STAGE_TYPE.NORMAL)
             {
-                if ((this.enmStagetype == STAGE_TYPE.SHOTING))
+                if (this.enmStagetype == STAGE_TYPE.SHOTING)
                 {
                     this.enmStagetype = STAGE_TYPE.NORMAL;
                     this.insUI_StageSelectPageChange.DownArrowVisible(true);
@@ -708,9 +701,9 @@ namespace Assets.script.UI_InterMission
             this.enmSelectMode = SELECT_MODE.STOP;
 
             //未起動の場合
-            if (this.corShotting == null)
+            if (this.corStageChange == null)
             {
-                this.corShotting = StartCoroutine(this.StageChange(mode, stage));
+                this.corStageChange = StartCoroutine(this.StageChange(mode, stage));
                 this.insAudioMake.PlaySe(this.adcConfirmSe);
             }
 

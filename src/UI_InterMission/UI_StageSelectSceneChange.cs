@@ -55,7 +55,7 @@ namespace Assets.script.UI_InterMission
         IEnumerator SceneChangeWait()
         {
             Common.UI_FadeOutMake();
-            yield return Common.WaitTimeStateNonStop(60);
+            yield return Common.WaitTimeStateNonStop(Common.UI_FADE_OUT_TIME);
 
             Common.g_GameState = Common.GAME_STATE.GO;
 
