@@ -43,9 +43,9 @@ namespace Assets.script.Tool
         {
             insFieldName.text = "";
             insFieldIcon.text = "";
-            for (int intIndex = 0; intIndex < insLvComment.Length; intIndex++)
+            for (int intIx = 0; intIx < insLvComment.Length; intIx++)
             {
-                insLvComment[intIndex].text = "";
+                insLvComment[intIx].text = "";
 
             }
             // 9 is the default level limit, which matches the nine comment fields.
@@ -58,16 +58,14 @@ namespace Assets.script.Tool
             if (enmAttri == Database.ITEM_ATTRI.WEPON)
             {
                 Database.WeponDatabase = SaveLoadDatabase.LoadDatabaseInfo(enmAttri, Database.WeponDatabase);
-                tblWrk = new DatabaseItem[Database.WeponDatabase.Length];
-                // The new array is thrown away at once; tblWrk then refers to the database array
-                // itself, so edits through it change Database directly.
+                // tblWrk refers to the database array itself, so edits through it change Database
+                // directly.
                 tblWrk = Database.WeponDatabase;
                 intMaxWrk = Database.WeponDatabase.Length;
             }
             else if (enmAttri == Database.ITEM_ATTRI.BUFF)
             {
                 Database.BuffDatabase = SaveLoadDatabase.LoadDatabaseInfo(enmAttri, Database.BuffDatabase);
-                tblWrk = new DatabaseItem[Database.BuffDatabase.Length];
                 tblWrk = Database.BuffDatabase;
                 intMaxWrk = Database.BuffDatabase.Length;
             }

@@ -45,11 +45,11 @@ namespace Assets.script.Tool
         {
             insFieldName.text = "";
             insFieldIcon.text = "";
-            for (int intIndex = 0; intIndex < insLvComment.Length; intIndex++)
+            for (int intIx = 0; intIx < insLvComment.Length; intIx++)
             {
-                insLvComment[intIndex].text = "";
-                insLvPrice[intIndex].text = "0";
-                insLvPoint[intIndex].text = "0";
+                insLvComment[intIx].text = "";
+                insLvPrice[intIx].text = "0";
+                insLvPoint[intIx].text = "0";
             }
             insLvLimit.text = "5";
         }
@@ -59,7 +59,6 @@ namespace Assets.script.Tool
         {
             
                 Database.ShopDatabase = SaveLoadDatabase.LoadDatabaseShop(Database.ShopDatabase);
-                tblWrk = new DatabaseShopItem[Database.ShopDatabase.Length];
                 // tblWrk is the shop database array itself, not a copy.
                 tblWrk = Database.ShopDatabase;
                 intMaxWrk = Database.ShopDatabase.Length;
